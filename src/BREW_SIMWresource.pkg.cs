@@ -63,6 +63,7 @@ namespace Talvavan.BREWMPVsPkg
     public enum ARMBuildChoice
     {
         Default,            ///In this case the makefile.mk will contain -o modname.mod 
+        Global = Default,
         ProjectSpecific,    ///In this case we generate -o projectname.mod if specified.
         CustomBuildCmd    ///In this case the 8. Additional option will be fed.
     }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using EnvDTE;
 using System.IO;
 using System.Diagnostics;
+using Process = System.Diagnostics.Process;
 using Microsoft.VisualStudio.Shell;
 using System.Globalization;
 using System.Windows.Forms;

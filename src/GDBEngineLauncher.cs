@@ -152,12 +152,12 @@ namespace Talvavan.BREWMPVsPkg
             info.bstrCurDir = Path.GetDirectoryName(info.bstrExe);
             info.bstrArg = null;
             info.bstrRemoteMachine = null;
-            info.fSendToOutputWindow = 0;
+            info.fSendToOutputWindow = false;
 
             info.dwDebugEngineCount = 0;
-            info.hStdError = 0;
-            info.hStdInput = 0;
-            info.hStdOutput = 0;
+            info.hStdError = IntPtr.Zero;
+            info.hStdInput = IntPtr.Zero;
+            info.hStdOutput = IntPtr.Zero;
 
             // allocate buffer
             IntPtr pInfo = Marshal.AllocCoTaskMem((int)info.cbSize);

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
+using Process = System.Diagnostics.Process;
 using System.Threading;
 
 namespace Talvavan.BREWMPVsPkg
