@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using System.Xml;
 
 using Microsoft.VisualStudio.VCProjectEngine;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -484,6 +485,109 @@ namespace Talvavan.BREWMPVsPkg
                 }
             }
             return null;
+        }
+        #endregion
+    }
+    /// <summary>
+    /// Build and package settings of a Brew MP project, kept in
+    /// "project name".bmpProperties.xml beside the project file
+    /// </summary>
+    public class BrewProjectSettings
+    {
+        #region fields
+        private BrewBuildProjSettings _buildSettings;
+        private BrewPkgProjSettings _packageSettings;
+        #endregion
+
+        #region constructors
+        public BrewProjectSettings(VCProject vcProject)
+        {
+            bool isMod1Project = BrewProjectCommon.IsMod1Project(vcProject);
+            _buildSettings = new BrewBuildProjSettings(ARMBuildChoice.Default, string.Empty, string.Empty, isMod1Project);
+            List<BrewPackage> packages = new List<BrewPackage>();
+            InstallationLocation installLocation = InstallationLocation.UserMods;
+            string activePackage = "Default";
+
+            string settingsPath = GetSettingsFilePath(vcProject);
+            if (File.Exists(settingsPath))
+            {
+                XmlDocument xml = new XmlDocument();
+                xml.XmlResolver = null;
+                xml.Load(settingsPath);
+
+                XmlElement build = (XmlElement)xml.DocumentElement.SelectSingleNode("BuildSettings");
+                if (build != null)
+                {
+                    _buildSettings.ActiveBuildChoice = BrewBuildProjSettings.GetARMBuildChoiceFromString(build.GetAttribute("BuildChoice"));
+                    _buildSettings.ArmCompiler = BrewBuildProjSettings.GetARMCompilerFromString(build.GetAttribute("ArmCompiler"));
+                    _buildSettings.ArmProcessor = BrewBuildProjSettings.GetARMProcessorFromString(build.GetAttribute("ArmProcessor"));
+                    _buildSettings.CurrentPlatform = build.GetAttribute("Platform");
+                    _buildSettings.CustomBuildCommand = build.GetAttribute("CustomBuildCommand");
+                    _buildSettings.CustomCleanCommand = build.GetAttribute("CustomCleanCommand");
+                    _buildSettings.CustomBuildDirectory = build.GetAttribute("CustomBuildDirectory");
+                    _buildSettings.Libraries = build.GetAttribute("Libraries");
+                    _buildSettings.DisableMakefileGenerator = build.GetAttribute("DisableMakefileGenerator") == "True";
+
+                    XmlNodeList configs = build.SelectNodes("Configuration");
+                    if (configs.Count > 0)
+                    {
+                        _buildSettings.ConfigurationSettings = new List<BrewBuildConfigurationSettings>();
+                        foreach (XmlElement config in configs)
+                        {
+                            _buildSettings.ConfigurationSettings.Add(new BrewBuildConfigurationSettings(config.GetAttribute("Name"),
+                                config.GetAttribute("CompilerVariant"), config.GetAttribute("LibraryDirectories"),
+                                config.GetAttribute("PreprocessorDefines")));
+                        }
+                    }
+                }
+
+                XmlElement package = (XmlElement)xml.DocumentElement.SelectSingleNode("PackageSettings");
+                if (package != null)
+                {
+                    installLocation = BrewPkgProjSettings.GetInstallLocationFromString(package.GetAttribute("InstallLocation"));
+                    activePackage = package.GetAttribute("ActivePackage");
+                    foreach (XmlElement pkg in package.SelectNodes("Package"))
+                    {
+                        List<BrewPackageItem> items = new List<BrewPackageItem>();
+                        foreach (XmlElement file in pkg.SelectNodes("IncludedFiles/File"))
+                        {
+                            items.Add(new BrewPackageItem(file["Name"].InnerText, file["SrcPath"].InnerText, file["DestPath"].InnerText));
+                        }
+                        packages.Add(new BrewPackage(pkg.GetAttribute("Name"), pkg.GetAttribute("AddNewBrewFiles") == "True", items));
+                    }
+                }
+            }
+
+            if (packages.Count == 0)
+            {
+                packages.Add(new BrewPackage(vcProject));
+            }
+            BrewPackage active = packages.Find(delegate(BrewPackage pkg) { return pkg.PackageName == activePackage; });
+            _packageSettings = new BrewPkgProjSettings(active ?? packages[0], packages, installLocation);
+        }
+        #endregion
+
+        #region Properties
+        public BrewBuildProjSettings BuildSettings
+        {
+            get { return _buildSettings; }
+            set { _buildSettings = value; }
+        }
+
+        public BrewPkgProjSettings PackageSettings
+        {
+            get { return _packageSettings; }
+            set { _packageSettings = value; }
+        }
+        #endregion
+
+        #region Public methods
+        /// <summary>
+        /// The settings file of a project: "project name".bmpProperties.xml beside the project file
+        /// </summary>
+        public static string GetSettingsFilePath(VCProject vcProject)
+        {
+            return vcProject.ProjectDirectory + vcProject.Name + ".bmpProperties.xml";
         }
         #endregion
     }
