@@ -7,12 +7,51 @@ namespace BREWMPVsPkg.Tests
 {
     public class ConfigurationReaderTests
     {
+        static string Read(string key, string value)
+        {
+            using (TempFolder dir = new TempFolder())
+            {
+                string config = dir.Write("vsplugin.config", "<?xml version=\"1.0\"?><configuration><appSettings>" +
+                    "<add key=\"" + key + "\" value=\"" + value + "\"/></appSettings></configuration>");
+                return new ConfigurationReader(config).GetValue(key);
+            }
+        }
+
         [Fact]
         public void ReadsAValue()
         {
-            string path = Path.GetTempFileName();
-            File.WriteAllText(path, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"a\" value=\"b\"/></appSettings></configuration>");
-            Assert.Equal("b", new ConfigurationReader(path).GetValue("a"));
+            Assert.Equal("http://example.com/", Read("a", "http://example.com/"));
+        }
+
+        [Fact]
+        public void ExpandsAnEnvironmentVariable()
+        {
+            Environment.SetEnvironmentVariable("BREWMPTEST_SDK", "\\sdk");
+            Assert.Equal("\\sdk\\bin\\tool.exe", Read("a", "$(BREWMPTEST_SDK)\\bin\\tool.exe"));
+        }
+
+        [Fact]
+        public void DotBackslashIsThePackageFolder()
+        {
+            Assert.True(File.Exists(Read("a", ".\\BREWMPVsPkg.dll")));
+        }
+
+        // StandardCmdHandler catches NullReferenceException to tell that the config names no tool.
+        [Fact]
+        public void UnknownKeyThrowsNullReference()
+        {
+            using (TempFolder dir = new TempFolder())
+            {
+                string config = dir.Write("c.config", "<?xml version=\"1.0\"?><configuration><appSettings/></configuration>");
+                Assert.Throws<NullReferenceException>(() => new ConfigurationReader(config).GetValue("nokey"));
+            }
+        }
+
+        [Fact]
+        public void UnclosedVariableThrowsInvalidKey()
+        {
+            ArgumentOutOfRangeException e = Assert.Throws<ArgumentOutOfRangeException>(() => Read("k", "$(BREWMPTEST_SDK\\x"));
+            Assert.Equal(Resources.E_InvalidKey + "k", e.ParamName);
         }
     }
 }

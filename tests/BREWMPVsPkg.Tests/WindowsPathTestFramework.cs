@@ -23,7 +23,9 @@ namespace BREWMPVsPkg.Tests
             AppDomain.CurrentDomain.AssemblyResolve += (sender, args) =>
             {
                 string file = Path.Combine(PackageDir, new AssemblyName(args.Name).Name + ".dll");
-                return File.Exists(file) ? Assembly.LoadFrom(file.Replace('/', '\\')) : null;
+                // "/work\x\BREWMPVsPkg.dll": Mono keeps the '\' in Location and maps it for file access;
+                // "\work\x\.." would be taken as relative to the current folder, "/\work\.." as a UNC path.
+                return File.Exists(file) ? Assembly.LoadFrom("/" + file.Substring(1).Replace('/', '\\')) : null;
             };
         }
     }
