@@ -69,7 +69,7 @@ namespace VsStandIn
         {
             DteProject project = Solution.Items.First(p => p.Vc.AllFiles().Any(f => WinPath.Same(f.FullPath, path)));
             Selected.Clear();
-            Selected.Add(new SelectedItemModel(null, new ProjectItemModel(project, Path.GetFileName(WinPath.Local(path)))));
+            Selected.Add(new SelectedItemModel(null, new ProjectItemModel(project)));
         }
 
         /// <summary>Makes a file the active document, caret at line/column (1-based), selecting the next characters if asked.</summary>
@@ -79,8 +79,6 @@ namespace VsStandIn
             int caret = Document.Offset(line, column);
             Document.Select(caret, Math.Min(caret + selectedLength, Document.Text.Length));
         }
-
-        public void CloseDocument() { Document = null; }
 
         public void SetProperty(string category, string page, string name, object value) { _properties[Key(category, page, name)] = value; }
 
@@ -157,7 +155,6 @@ namespace VsStandIn
             _name = name;
         }
 
-        public string Name { get { return _name; } }
         public object Value { get { return _host.GetProperty(_category, _page, _name); } set { _host.SetProperty(_category, _page, _name, value); } }
     }
 
@@ -174,39 +171,28 @@ namespace VsStandIn
 
         public object Project { get { return _project; } }
         public object ProjectItem { get { return _item; } }
-        public string Name { get { return _project != null ? _project.Name : _item.Name; } }
     }
 
     internal sealed class ProjectItemModel : Served
     {
         private readonly DteProject _project;
-        private readonly string _name;
 
-        internal ProjectItemModel(DteProject project, string name) : base(typeof(ProjectItem))
-        {
-            _project = project;
-            _name = name;
-        }
+        internal ProjectItemModel(DteProject project) : base(typeof(ProjectItem)) { _project = project; }
 
         public object ContainingProject { get { return _project; } }
-        public string Name { get { return _name; } }
     }
 
     /// <summary>The active document: its text (line ends as "\n") and a selection from an anchor to the active point.</summary>
     internal sealed class DocumentModel : Served
     {
-        private readonly string _path;
         internal readonly string Text;
         private SelectionModel _selection;
 
         internal DocumentModel(string path) : base(typeof(Document))
         {
-            _path = WinPath.Full(path);
-            Text = File.ReadAllText(WinPath.Local(_path)).Replace("\r\n", "\n");
+            Text = File.ReadAllText(WinPath.Local(path)).Replace("\r\n", "\n");
         }
 
-        public string FullName { get { return _path; } }
-        public string Name { get { return Path.GetFileName(WinPath.Local(_path)); } }
         public object Selection { get { return _selection; } }
 
         internal void Select(int anchor, int active) { _selection = new SelectionModel(this, anchor, active); }
@@ -235,7 +221,6 @@ namespace VsStandIn
 
         public string Text { get { return _document.Text.Substring(Math.Min(_anchor, _active), Math.Abs(_active - _anchor)); } }
         public object ActivePoint { get { return new PointModel(_document, _active); } }
-        public object AnchorPoint { get { return new PointModel(_document, _anchor); } }
     }
 
     /// <summary>TextPoint, VirtualPoint and EditPoint: a place in the document's text.</summary>
