@@ -22,6 +22,7 @@ namespace Microsoft.VisualStudio.Shell
             IntPtr pointer;
             if (_provider.QueryService(ref service, ref unknown, out pointer) != 0 || pointer == IntPtr.Zero)
                 return null;
+            // On Mono too this gives back the managed object a managed site handed out (checked)
             try { return Marshal.GetObjectForIUnknown(pointer); }
             finally { Marshal.Release(pointer); }
         }
