@@ -184,7 +184,10 @@ DataReceivedEventHandler(utilityConsole_ErrorDataReceived);
 
         internal virtual void UpdateStatus()
         {
-
+            // the Utility Console's status line: <status state="ready"/> or <status state="failed"/>
+            string state = (string)System.Xml.Linq.XElement.Parse(_statusXml).Attribute("state");
+            _isReady = state == "ready";
+            _failure = state == "failed";
         }
 
         internal void PrintStatus(string statusText)
