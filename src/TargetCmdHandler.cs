@@ -113,12 +113,9 @@ namespace Talvavan.BREWMPVsPkg
         /// </summary>
         public void Run(BrewOptionsGeneral options)
         {
-            VCProject vcProject = GetStartupProject();
+            VCProject vcProject = GetProjectToRun();
             if (vcProject == null)
-            {
-                Write(Resources.E_NoStartupProject);
                 return;
-            }
             string output;
             WriteToOutputWindow(Windowpane, string.Format(Resources.InstallingFilesToTarget, TargetName) + Environment.NewLine, true);
             BrewPkgProjSettings package = new BrewProjectSettings(vcProject).PackageSettings;
@@ -189,12 +186,9 @@ namespace Talvavan.BREWMPVsPkg
         /// </summary>
         public void Debug(BrewOptionsGeneral options)
         {
-            VCProject vcProject = GetStartupProject();
+            VCProject vcProject = GetProjectToRun();
             if (vcProject == null)
-            {
-                Write(Resources.E_NoStartupProject);
                 return;
-            }
             BrewBuildProjSettings build = new BrewProjectSettings(vcProject).BuildSettings;
             string buildDir = build.ActiveBuildChoice == ARMBuildChoice.CustomBuildCmd ? build.CustomBuildDirectory.TrimEnd('\\')
                 : GetCurrentBuildDirectory(false, GetCurrentARMCompiler(options, vcProject), GetCurrentARMProcessor(options, vcProject), vcProject);
@@ -222,6 +216,15 @@ namespace Talvavan.BREWMPVsPkg
                 classID = BrewProjectCommon.GetStartupClassID(files, vcProject.ProjectDirectory, new ArrayList());
             }
             return classID;
+        }
+
+        /// <summary>The startup project, when there is one and a target is selected</summary>
+        private VCProject GetProjectToRun()
+        {
+            VCProject vcProject = GetStartupProject();
+            if (vcProject == null || TargetName == null)
+                Write(vcProject == null ? Resources.E_NoStartupProject : Resources.UnknownTarget);
+            return TargetName == null ? null : vcProject;
         }
 
         private void Write(string message)
