@@ -134,7 +134,7 @@ namespace VsStandIn
                 }
                 else
                     result = Served.Export(Target.Call(member, args), member.ReturnType);
-                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+                return new ReturnMessage(result, args, args.Length, call.LogicalCallContext, call);
             }
             catch (TargetInvocationException e)
             {

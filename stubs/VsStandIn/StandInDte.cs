@@ -15,6 +15,7 @@
 //   vs.SetProperty("Environment", "ProjectsAndSolution", "OnlyBuildStartupProjectsAndDependenciesOnRun", true);
 //   vs.Pane                                        // an IVsOutputWindowPane; .Text as shown, .History all written
 //   vs.Calls                                       // "ExecuteCommand: View Output", "Quit" ...
+//   vs.Services = site; vs.MainWindowHandle = form.Handle;   // what the DTE answers as an OLE IServiceProvider, MainWindow.HWnd
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,6 +51,8 @@ namespace VsStandIn
         public string StartupProject { get; set; }
         public OutputPane Pane { get; } = new OutputPane();
         public List<string> Calls { get; } = new List<string>();
+        public Microsoft.VisualStudio.OLE.Interop.IServiceProvider Services { get; set; }
+        public IntPtr MainWindowHandle { get; set; }
 
         internal string SolutionFile { get { return Solution.File; } }
 
@@ -95,9 +98,13 @@ namespace VsStandIn
     internal sealed class DteModel : Served
     {
         private readonly StandInDte _host;
-        private readonly WindowModel _window = new WindowModel();
+        private readonly WindowModel _window;
 
-        internal DteModel(StandInDte host) : base(typeof(DTE), typeof(EnvDTE80.DTE2)) { _host = host; }
+        internal DteModel(StandInDte host) : base(typeof(DTE), typeof(EnvDTE80.DTE2), typeof(Microsoft.VisualStudio.OLE.Interop.IServiceProvider))
+        {
+            _host = host;
+            _window = new WindowModel(host);
+        }
 
         public object Solution { get { return _host.Solution; } }
         public string Version { get { return _host.Version; } }
@@ -106,6 +113,7 @@ namespace VsStandIn
         public object MainWindow { get { return _window; } }
         public object get_Properties(string category, string page) { return new PropertiesModel(_host, category, page); }
         public void Quit() { _host.Calls.Add("Quit"); }
+        public int QueryService(ref Guid service, ref Guid iid, out IntPtr obj) { return _host.Services.QueryService(ref service, ref iid, out obj); }
 
         public void ExecuteCommand(string commandName, string commandArgs)
         {
@@ -115,9 +123,11 @@ namespace VsStandIn
 
     internal sealed class WindowModel : Served
     {
-        internal WindowModel() : base(typeof(Window)) { }
+        private readonly StandInDte _host;
 
-        public IntPtr HWnd { get { return IntPtr.Zero; } }
+        internal WindowModel(StandInDte host) : base(typeof(Window)) { _host = host; }
+
+        public IntPtr HWnd { get { return _host.MainWindowHandle; } }
     }
 
     /// <summary>DTE.get_Properties(category, page): Item(name).Value of the settings the host set.</summary>

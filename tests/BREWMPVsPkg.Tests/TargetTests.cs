@@ -7,7 +7,7 @@ using Talvavan.BREWMPVsPkg;
 namespace BREWMPVsPkg.Tests
 {
     /// <summary>
-    /// TargetCmdHandler through the Target Manager stand-in (stubs/BrewMPSDK/TargetManager), targets in a temp folder
+    /// TargetCmdHandler through the Target Manager stand-in (stubs/BrewMPSDK/tools/TargetManagerConsole.exe), targets in a temp folder
     /// </summary>
     public class TargetTests : IDisposable
     {
@@ -18,8 +18,8 @@ namespace BREWMPVsPkg.Tests
         public TargetTests()
         {
             string sdk = Path.GetFullPath(WindowsPathTestFramework.PackageDir + "/../../../../stubs/BrewMPSDK/");
-            File.WriteAllText(_config, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"targetMgr\" value=\"" + sdk + "TargetManager\"/>" +
-                "<add key=\"UtilityConsole\" value=\"" + sdk + "UtilityConsole\"/><add key=\"utilities\" value=\"" + _targets + "\"/></appSettings></configuration>");
+            File.WriteAllText(_config, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"targetMgr\" value=\"" + sdk + "tools/TargetManagerConsole.exe\"/>" +
+                "<add key=\"UtilityConsole\" value=\"" + sdk + "tools/UtilityConsole.exe\"/><add key=\"utilities\" value=\"" + _targets + "\"/></appSettings></configuration>");
             Environment.SetEnvironmentVariable("BREWMP_TARGETS", _targets);
             Directory.CreateDirectory(Path.Combine(_targets, TargetCmdHandler.TargetTypes[0], "sim 1"));
             Directory.CreateDirectory(Path.Combine(_targets, TargetCmdHandler.TargetTypes[0], "sim 2"));
