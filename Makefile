@@ -6,6 +6,7 @@ TESTDLL = tests/BREWMPVsPkg.Tests/bin/Debug/net48/BREWMPVsPkg.Tests.dll
 build:
 	dotnet build src/BREWMPVsPkg.csproj -p:VsSdk=real
 	dotnet build tests/BREWMPVsPkg.Tests/BREWMPVsPkg.Tests.csproj
+	dotnet build stubs/VsHost/VsHost.csproj
 
 test: build
 	cd / && MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono $(XUNIT) $(CURDIR)/$(TESTDLL) -parallel none -noshadow
