@@ -116,7 +116,7 @@ namespace Talvavan.BREWMPVsPkg
             this.labelStressDisclaimer = new System.Windows.Forms.Label();
             this.treeViewStressApps = new System.Windows.Forms.TreeView();
             this.imageListStressApps = new System.Windows.Forms.ImageList(this.components);
-            this.hiddenTabControlStressTests = new Talvavan.BREWMPVsPkg.BrewMPPropertiesDialog.HiddenTabControl();
+            this.hiddenTabControlStressTests = new Talvavan.BREWMPVsPkg.BrewProjectSettingsDialog.HiddenTabControl();
             this.tabPageStressCPU = new System.Windows.Forms.TabPage();
             this.textBoxCPUPercent = new System.Windows.Forms.TextBox();
             this.labelCPUPercent = new System.Windows.Forms.Label();
