@@ -1002,7 +1002,7 @@ namespace Talvavan.BREWMPVsPkg
                             foreach (VCConfiguration vcConfig in vcProj.Configurations as IVCCollection)
                             {
                                 IVCCollection Tools = vcConfig.Tools as IVCCollection;
-                                VCCLCompilerTool CompilerTool = Tools.Item("VCCLCompilerTool");
+                                VCCLCompilerTool CompilerTool = Tools.Item("VCCLCompilerTool") as VCCLCompilerTool;
                                 string sIncDir = "", customInclude = "";
                                 
                                 if (CompilerTool != null)
@@ -1045,7 +1045,7 @@ namespace Talvavan.BREWMPVsPkg
                                 else
                                 {
                                     // if VCCLCompilerTool tool isnt found we assume this is an NMake Project File
-                                    VCNMakeTool NMakeTool = Tools.Item("VCNMakeTool");
+                                    VCNMakeTool NMakeTool = (VCNMakeTool)Tools.Item("VCNMakeTool");
                                     sIncDir = NMakeTool.IncludeSearchPath;
                                     customInclude = "\"$(BREWMP_PLATFORM)\\inc\";\"$(BREWMP_PLATFORM)\\..\\inc\";\"$(BREWMP_PLATFORM)\\connectivity\\inc\";\"$(BREWMP_PLATFORM)\\databases\\inc\";\"$(BREWMP_PLATFORM)\\deprecated\\inc\";\"$(BREWMP_PLATFORM)\\hardware\\inc\";\"$(BREWMP_PLATFORM)\\languages\\inc\";\"$(BREWMP_PLATFORM)\\media\\inc\";\"$(BREWMP_PLATFORM)\\networking\\inc\";\"$(BREWMP_PLATFORM)\\security\\inc\";\"$(BREWMP_PLATFORM)\\system\\inc\";\"$(BREWMP_PLATFORM)\\telephony\\inc\";\"$(BREWMP_PLATFORM)\\ui\\inc\";" + customInclude;
                                     /* If PVS projects point also toward test framework include directories. */
@@ -1079,7 +1079,7 @@ namespace Talvavan.BREWMPVsPkg
                             {
                                 if (resFilter == null)
                                 {
-                                    resFilter = vcProj.AddFilter("Resource Files");
+                                    resFilter = (VCFilter)vcProj.AddFilter("Resource Files");
                                     resFilter.Filter = "cif;car;ico;png;bmp;gif;jpg;jpeg";
                                 }
                                 
@@ -1111,15 +1111,15 @@ namespace Talvavan.BREWMPVsPkg
 
                             vcProj.keyword = projType;
                             Globals projGlobals = p.Globals;
-                            projGlobals.VariableValue["PlatformVersion"] = PlatformVersion;
+                            projGlobals["PlatformVersion"] = PlatformVersion;
                             projGlobals.VariablePersists["PlatformVersion"] = true;
 
                             /* set target name and type if it is present this is for test modules */
                             if (IsTestModule(moduleType) && _sTargetType != null && _sTargetName != null)
                             {
-                                projGlobals.VariableValue["TargetType"] = _sTargetType;
+                                projGlobals["TargetType"] = _sTargetType;
                                 projGlobals.VariablePersists["TargetType"] = true;
-                                projGlobals.VariableValue["TargetName"] = _sTargetName;
+                                projGlobals["TargetName"] = _sTargetName;
                                 projGlobals.VariablePersists["TargetName"] = true;
                             }
 
@@ -2216,19 +2216,19 @@ namespace Talvavan.BREWMPVsPkg
 
             if (sourceFilter == null)
             {
-                sourceFilter = newVcProj.AddFilter("Source Files");
+                sourceFilter = (VCFilter)newVcProj.AddFilter("Source Files");
                 sourceFilter.Filter = "c;cpp;idl";
             }
 
             if (headerFilter == null)
             {
-                headerFilter = newVcProj.AddFilter("Header Files");
+                headerFilter = (VCFilter)newVcProj.AddFilter("Header Files");
                 headerFilter.Filter = "h;bid;brh";
             }
 
             if (resourceFilter == null)
             {
-                resourceFilter = newVcProj.AddFilter("Resource Files");
+                resourceFilter = (VCFilter)newVcProj.AddFilter("Resource Files");
                 resourceFilter.Filter = "cif;car;ico;png;bmp;gif;jpg;jpeg";
             }
 
