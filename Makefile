@@ -6,6 +6,7 @@ TESTDLL = tests/BREWMPVsPkg.Tests/bin/Debug/net48/BREWMPVsPkg.Tests.dll
 build:
 	dotnet build src/BREWMPVsPkg.csproj -p:VsSdk=real
 	dotnet build src/BREWMPImport/BREWMPImport.csproj
+	dotnet build stubs/DevenvStandIn/DevenvStandIn.csproj
 	dotnet build tests/BREWMPVsPkg.Tests/BREWMPVsPkg.Tests.csproj
 
 test: build
