@@ -39,7 +39,7 @@ namespace Talvavan.BREWMPVsPkg.ImportWizard
             LinkLabel.Link link = new LinkLabel.Link();
             link.LinkData = "https://platform-sdk.example/devnet/multiplatform_sdk.jsp";
             String s = this.linkLabelBrewMPSite.Text;
-            int start = s.LastIndexOf(Resources.BrewMPWebsite);
+            int start = Math.Max(0, s.LastIndexOf(Resources.BrewMPWebsite));
             int len = s.Length;
             this.linkLabelBrewMPSite.Links.Add(start,len,link.LinkData);
 
