@@ -11,6 +11,7 @@ namespace Talvavan.BREWMPVsPkg
      * through a Visual Studio started by COM, then quits it or, with -launch, opens the solution in Visual Studio. */
     static class Program
     {
+        [STAThread] // COM message filters are registered on an STA thread
         static int Main(string[] args)
         {
             List<string> sources = new List<string>();
