@@ -5,6 +5,8 @@ TESTDLL = tests/BREWMPVsPkg.Tests/bin/Debug/net48/BREWMPVsPkg.Tests.dll
 .PHONY: build test
 build:
 	dotnet build src/BREWMPVsPkg.csproj -p:VsSdk=real
+	dotnet build src/BREWMPImport/BREWMPImport.csproj
+	dotnet build stubs/DevenvStandIn/DevenvStandIn.csproj
 	dotnet build tests/BREWMPVsPkg.Tests/BREWMPVsPkg.Tests.csproj
 	dotnet build stubs/VsHost/VsHost.csproj
 
