@@ -92,7 +92,7 @@ namespace BREWMPVsPkg.Tests
             Write("work/hello/hello.mfx", "<?xml version=\"1.0\"?>\n<MIF>\n  <Applet appletid=\"0x0102A0B1\" name=\"hello\"/>\n</MIF>\n");
             Write("work/hello/res/hello.brx", "<Resources>\n  <String id=\"1001\" text=\"Hello\"/>\n</Resources>\n");
             Write("work/hello/hello.vcproj", "<File RelativePath=\".\\hello.mfx\"/><File RelativePath=\".\\res\\hello.brx\"/>");
-            Write("config", "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"Brewrmc\" value=\"$(BREWMPSDK)\\tools\\bin\\brewrmc.exe\"/></appSettings></configuration>");
+            Write("config", "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"Brewrmc\" value=\"$(BREWMPSDK)\\tools\\brewrmc.exe\"/></appSettings></configuration>");
             Environment.SetEnvironmentVariable("BREWMPSDK", Path.GetFullPath(Path.Combine(WindowsPathTestFramework.PackageDir, "../../../../stubs/BrewMPSDK")));
             Set("_configReader", new ConfigurationReader(Win("config")));
 
