@@ -43,6 +43,10 @@ namespace VsStandIn
             Default("BREWMPSDK", sdk);
             Default("BREWMP_STANDIN_LOG", Path.Combine(Path.GetTempPath(), "brewmp-standins.log"));
             Default("BREWMP_TARGETS", Path.Combine(sdk, "targets"));
+            Default("BREWMP_PLATFORM", Path.Combine(sdk, "1.0.4/platform"));
+            // Visual Studio's own folder (devenv.exe /upgrade), as its installer registers it
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\VisualStudio\10.0"))
+                key.SetValue("InstallDir", Path.Combine(Root, "stubs/DevenvStandIn/bin/Debug/net48"));
             Vs.Services = this;
             Vs.MainWindowHandle = _mainWindow.Handle;
             _modalWatch.Interval = 50;
@@ -72,7 +76,8 @@ namespace VsStandIn
             // web pages: Mono starts a program named like the URL from PATH (stubs/desktop/web-links)
             string links = Path.Combine(Path.GetTempPath(), "brewmp-weblinks");
             System.Diagnostics.Process.Start("sh", "\"" + Path.Combine(Root, "stubs/desktop/web-links") + "\" \"" + links + "\" \"" + Path.Combine(dir, "vsplugin.config") + "\"").WaitForExit();
-            Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "stubs/desktop") + ":" + links + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "stubs/desktop") + ":" + links + ":"
+                + Path.Combine(Root, "stubs/BrewMPSDK/tools") + ":" + Environment.GetEnvironmentVariable("PATH"));
 
             Type packageType = _assembly.GetTypes().First(t => typeof(Package).IsAssignableFrom(t));
             Package = (Package)Activator.CreateInstance(packageType);

@@ -1,0 +1,1 @@
+/* Stand-in for the headers of Brew MP platform 1.0.2 (BREWMP_PLATFORM): empty. */
