@@ -48,6 +48,7 @@ namespace VsStandIn
             using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\VisualStudio\10.0"))
                 key.SetValue("InstallDir", Path.Combine(Root, "stubs/DevenvStandIn/bin/Debug/net48"));
             Vs.Services = this;
+            _mainWindow.Bounds = Screen.PrimaryScreen.Bounds;
             Vs.MainWindowHandle = _mainWindow.Handle;
             _modalWatch.Interval = 50;
             _modalWatch.Tick += delegate { AnswerModals(); };
