@@ -11,4 +11,4 @@ build:
 	dotnet build stubs/VsHost/VsHost.csproj
 
 test: build
-	cd / && MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono $(XUNIT) $(CURDIR)/$(TESTDLL) -parallel none -noshadow
+	cd / && MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono $(XUNIT) $(CURDIR)/$(TESTDLL) -parallel none -noshadow -appdomains denied

@@ -4,7 +4,8 @@
 //   --select PROJECT | --startup PROJECT select a project in Solution Explorer / make it the startup project
 //   --document FILE LINE COLUMN [LENGTH] open a document, caret there (and LENGTH characters selected)
 //   --answer BUTTON                      the button to press in the next message box (else the default one)
-//   --options [COMPILER PROCESSOR DIR]   Tools > Options > Brew MP (changed to these values and OK'd); prints it
+//   --options [COMPILER PROCESSOR DIR]   Tools > Options > Brew MP (changed to these values) OK'd; prints it
+//   --commands                           prints the commands the package supports (QueryStatus)
 //   NAME[=VALUE]                         execute the command PkgCmdIDList.NAME (a combo with VALUE); prints its value
 // At the end it prints the output pane, the message boxes, the Visual Studio calls, the debugger
 // launches and what the Brew MP SDK stand-ins recorded ($BREWMP_STANDIN_LOG).
@@ -30,6 +31,7 @@ namespace VsStandIn
                     case "--select": host.Vs.SelectProjects(args[++i]); break;
                     case "--startup": host.Vs.StartupProject = args[++i]; break;
                     case "--answer": host.Answers.Enqueue(args[++i]); break;
+                    case "--commands": Console.WriteLine("Commands: " + string.Join(", ", host.Commands())); break;
                     case "--document":
                         int length = args.Length > i + 4 && !args[i + 4].StartsWith("-") && char.IsDigit(args[i + 4][0]) ? int.Parse(args[i + 4]) : 0;
                         host.Vs.OpenDocument(args[i + 1], int.Parse(args[i + 2]), int.Parse(args[i + 3]), length);
@@ -39,12 +41,12 @@ namespace VsStandIn
                         string[] values = null;
                         if (args.Length > i + 3 && !args[i + 1].StartsWith("-"))
                             values = new string[] { args[++i], args[++i], args[++i] };
-                        object page = host.ShowOptionsPage(values == null ? (Action<Control>)null : window =>
+                        object page = host.ShowOptionsPage(values == null ? delegate { } : (Action<Control>)(window =>
                         {
                             ((ComboBox)window.Controls.Find("comboBoxCompiler", true)[0]).SelectedItem = values[0];
                             ((ComboBox)window.Controls.Find("comboBoxARMCPU", true)[0]).SelectedItem = values[1];
                             window.Controls.Find("textBoxAppDir", true)[0].Text = values[2];
-                        });
+                        }));
                         foreach (string name in new string[] { "ARMCompiler", "ARMProcessor", "AppletDir" })
                             Console.WriteLine("Options > Brew MP > " + name + ": " + page.GetType().GetProperty(name).GetValue(page, null));
                         break;
@@ -57,7 +59,9 @@ namespace VsStandIn
             }
             Application.DoEvents();
 
-            Console.WriteLine("== Output pane ==" + Environment.NewLine + host.Vs.Pane.Text);
+            string pane = null;
+            host.Vs.Pane.GetName(ref pane);
+            Console.WriteLine("== Output pane " + pane + " ==" + Environment.NewLine + host.Vs.Pane.Text);
             foreach (string message in host.Messages)
                 Console.WriteLine("== Message box == " + message);
             foreach (string call in host.Vs.Calls)

@@ -36,6 +36,7 @@ namespace VsStandIn
         private readonly Timer _modalWatch = new Timer();
         private readonly HashSet<Form> _seen = new HashSet<Form>();
         private Assembly _assembly;
+        private static VisualStudioHost _newest;
 
         public VisualStudioHost()
         {
@@ -53,6 +54,7 @@ namespace VsStandIn
             _modalWatch.Interval = 50;
             _modalWatch.Tick += delegate { AnswerModals(); };
             _modalWatch.Start();
+            _newest = this;
         }
 
         private static void Default(string variable, string value)
@@ -113,6 +115,17 @@ namespace VsStandIn
             }
         }
 
+        /// <summary>The PkgCmdIDList names the package supports in QueryStatus, as Visual Studio asks before showing a button</summary>
+        public string[] Commands()
+        {
+            Guid cmdSet = CmdSet;
+            return _assembly.GetType("Talvavan.BREWMPVsPkg.PkgCmdIDList").GetFields().Where(field =>
+            {
+                OLECMD[] command = { new OLECMD { cmdID = Convert.ToUInt32(field.GetValue(null)) } };
+                return ((IOleCommandTarget)Package).QueryStatus(ref cmdSet, 1, command, IntPtr.Zero) == 0 && (command[0].cmdf & (uint)OLECMDF.OLECMDF_SUPPORTED) != 0;
+            }).Select(field => field.Name).ToArray();
+        }
+
         /// <summary>Tools > Options > Brew MP: the page's window in a dialog; edit (if given) changes it and presses OK</summary>
         public DialogPage ShowOptionsPage(Action<Control> edit = null)
         {
@@ -137,9 +150,11 @@ namespace VsStandIn
             return page;
         }
 
-        /// <summary>Message boxes are answered (Answers, else the default button) and recorded; dialogs go to OnDialog</summary>
+        /// <summary>Message boxes are answered (Answers, else the default button) and recorded; dialogs go to OnDialog (by the newest host only)</summary>
         private void AnswerModals()
         {
+            if (_newest != this)
+                return;
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (form == _mainWindow || !form.Visible || !_seen.Add(form))

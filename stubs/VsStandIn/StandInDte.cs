@@ -276,7 +276,7 @@ namespace VsStandIn
     public sealed class OutputPane : IVsOutputWindowPane
     {
         private readonly StringBuilder _text = new StringBuilder(), _history = new StringBuilder();
-        private string _name = "Brew MP";
+        private string _name;
 
         public string Text { get { lock (_text) return _text.ToString(); } }
         public string History { get { lock (_text) return _history.ToString(); } }
