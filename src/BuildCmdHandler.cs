@@ -80,8 +80,8 @@ namespace Talvavan.BREWMPVsPkg
             {
                 VCCustomBuildTool tool = (VCCustomBuildTool)fileConfig.Tool;
                 tool.Description = "Compiling " + file.Name;
-                tool.CommandLine = "cifc.exe \"$(InputPath)\" -o \"$(OutDir)\\$(InputName).mif\"";
-                tool.Outputs = "$(OutDir)\\$(InputName).mif";
+                tool.CommandLine = "cifc.exe \"$(InputPath)\" -o \"$(OutDir)$(InputName).mif\"";
+                tool.Outputs = "$(OutDir)$(InputName).mif";
             }
             vcProject.Save();
         }
