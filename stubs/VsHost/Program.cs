@@ -4,6 +4,7 @@
 //   --select PROJECT | --startup PROJECT select a project in Solution Explorer / make it the startup project
 //   --document FILE LINE COLUMN [LENGTH] open a document, caret there (and LENGTH characters selected)
 //   --answer BUTTON                      the button to press in the next message box (else the default one)
+//   --debugger-mode MODE                 the debugger's mode from now on (DBGMODE_Run, DBGMODE_Break; else DBGMODE_Design)
 //   --options [COMPILER PROCESSOR DIR]   Tools > Options > Brew MP (changed to these values and OK'd); prints it
 //   NAME[=VALUE]                         execute the command PkgCmdIDList.NAME (a combo with VALUE); prints its value
 // At the end it prints the output pane, the message boxes, the Visual Studio calls, the debugger
@@ -11,6 +12,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using Microsoft.VisualStudio.Shell.Interop;
 
 namespace VsStandIn
 {
@@ -30,6 +32,7 @@ namespace VsStandIn
                     case "--select": host.Vs.SelectProjects(args[++i]); break;
                     case "--startup": host.Vs.StartupProject = args[++i]; break;
                     case "--answer": host.Answers.Enqueue(args[++i]); break;
+                    case "--debugger-mode": host.Debugger.Mode = (DBGMODE)Enum.Parse(typeof(DBGMODE), args[++i]); break;
                     case "--document":
                         int length = args.Length > i + 4 && !args[i + 4].StartsWith("-") && char.IsDigit(args[i + 4][0]) ? int.Parse(args[i + 4]) : 0;
                         host.Vs.OpenDocument(args[i + 1], int.Parse(args[i + 2]), int.Parse(args[i + 3]), length);

@@ -1,101 +1,177 @@
 using System;
 using System.IO;
 using System.Linq;
-using Xunit;
+using System.Xml.Linq;
+using Microsoft.VisualStudio.Shell.Interop;
 using Talvavan.BREWMPVsPkg;
+using VsStandIn;
+using Xunit;
 
 namespace BREWMPVsPkg.Tests
 {
     /// <summary>
-    /// TargetCmdHandler through the Target Manager stand-in (stubs/BrewMPSDK/tools/TargetManagerConsole.exe), targets in a temp folder
+    /// Jobs J11 and J12: the sample solution (startup project hello, applet 0x0102A0B1 in hello.cif) in the Visual Studio
+    /// stand-in host, targets "sim 1" and "usb 1" of the Target Manager stand-in in a temp folder
     /// </summary>
     public class TargetTests : IDisposable
     {
-        private readonly string _targets = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        private readonly string _config = Path.GetTempFileName();
-        private readonly TargetCmdHandler _handler;
+        private static readonly string Sim = TargetCmdHandler.TargetTypes[0], Device = TargetCmdHandler.TargetTypes[1];
+        private static readonly uint HelloID = 0x0102A0B1;
+        private readonly TempFolder _dir = new TempFolder();
+        private readonly VisualStudioHost _host;
+        private readonly string[] _environment = { "BREWMP_TARGETS", "BREWMP_STANDIN_LOG", "TARGETMGR_FAIL" }, _saved;
 
         public TargetTests()
         {
-            string sdk = Path.GetFullPath(WindowsPathTestFramework.PackageDir + "/../../../../stubs/BrewMPSDK/");
-            File.WriteAllText(_config, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"targetMgr\" value=\"" + sdk + "tools/TargetManagerConsole.exe\"/>" +
-                "<add key=\"UtilityConsole\" value=\"" + sdk + "tools/UtilityConsole.exe\"/><add key=\"utilities\" value=\"" + _targets + "\"/></appSettings></configuration>");
-            Environment.SetEnvironmentVariable("BREWMP_TARGETS", _targets);
-            Directory.CreateDirectory(Path.Combine(_targets, TargetCmdHandler.TargetTypes[0], "sim 1"));
-            Directory.CreateDirectory(Path.Combine(_targets, TargetCmdHandler.TargetTypes[0], "sim 2"));
-            Directory.CreateDirectory(Path.Combine(_targets, TargetCmdHandler.TargetTypes[1], "usb 1"));
-            _handler = new TargetCmdHandler(null, null, new ConfigurationReader(_config));
+            string data = Path.Combine(VisualStudioHost.Root, "tests/BREWMPVsPkg.Tests/data");
+            foreach (string file in Directory.GetFiles(Path.Combine(data, "sample"), "*", SearchOption.AllDirectories))
+                _dir.Write(file.Substring(data.Length + 1), File.ReadAllText(file));
+            _saved = _environment.Select(Environment.GetEnvironmentVariable).ToArray();
+            Directory.CreateDirectory(Target(Sim, "sim 1"));
+            Directory.CreateDirectory(Target(Device, "usb 1"));
+            Environment.SetEnvironmentVariable("BREWMP_TARGETS", Path.Combine(_dir.Posix, "targets"));
+            Environment.SetEnvironmentVariable("BREWMP_STANDIN_LOG", Path.Combine(_dir.Posix, "standins.log"));
+            _host = new VisualStudioHost();
+            _host.Start();
+            _host.Vs.OpenSolution(_dir.Win + "\\sample\\sample.sln");
+            _host.Vs.StartupProject = "hello";
         }
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("TARGETMGR_FAIL", null);
-            Directory.Delete(_targets, true);
-            File.Delete(_config);
+            for (int i = 0; i < _environment.Length; i++)
+                Environment.SetEnvironmentVariable(_environment[i], _saved[i]);
+            _dir.Dispose();
+        }
+
+        private string Target(string type, string name) { return Path.Combine(_dir.Posix, "targets", type, name); }
+
+        private string Running(string type, string name)
+        {
+            string file = Path.Combine(Target(type, name), "running");
+            return File.Exists(file) ? File.ReadAllText(file) : "";
+        }
+
+        /// <summary>The solution's Run settings as the Properties dialog saves them, with these "name=value" changes</summary>
+        private void WriteRunSettings(params string[] changes)
+        {
+            XElement run = XElement.Parse("<RunSettings ActiveRunSetting='RunApplet' AppletID='' CustomID='' DebugOnSimulatorAtStartup='False' " +
+                "CloseSimulatorOnStopDebugging='False' ElfSearchPaths='' RunStressCPU='False' CpuPercentage='50' RunStressFile='False' MaximumFree='0' " +
+                "CleanupOnStartup='False' SimulatorFileSize='0' RunStressHeap='False' StressHeapMode='UserValues' LargeBlockSize='0' SmallBlockSize='0' " +
+                "HeapMemoryFree='0' HeapFilePath='bclog1.log' RunMonkeyTest='False' ActiveMonkeySetting='RunApplet' MonkeyAppletID='' MonkeyCustomID='' " +
+                "MonkeyDuration='50' MonkeyDurationUnits='minutes'/>");
+            foreach (string change in changes)
+                run.SetAttributeValue(change.Split('=')[0], change.Split('=')[1]);
+            new XElement("BrewMPSolutionSettings", run, new XElement("PackageSettings", new XAttribute("IncrementalInstallation", "False")))
+                .Save(Path.Combine(_dir.Posix, "sample", "sample.bmpProperties.xml"));
+        }
+
+        /// <summary>A device: Tools > Options names the ARM compiler, hello has its ARM build (armgcc_Debug)</summary>
+        private void ChooseDeviceWithArmBuild()
+        {
+            ((BrewOptionsGeneral)_host.Package.GetDialogPage(typeof(BrewOptionsGeneral))).ARMCompiler = "CodeSourcery";
+            foreach (string ext in new[] { "mod", "mif", "bar", "elf" })
+                _dir.Write("sample/hello/armgcc_Debug/hello." + ext, "built for ARM");
+            _host.Exec("comboIdBrewTargetType", Device);
+            _host.Exec("comboIdBrewTarget", "usb 1");
         }
 
         [Fact]
-        public void TheFirstTypeIsSimulationTheOthersPhysical()
+        public void J11_RunOnASimulatorInstallsAndStartsTheAppletThenCpuStressAndMonkeyTest()
         {
-            Assert.Equal(new[] { true, false, false }, TargetCmdHandler.TargetTypes.Select(t => { _handler.TargetType = t; return _handler.IsSimulationTarget(); }));
-            Assert.Equal(new[] { false, true, true }, TargetCmdHandler.TargetTypes.Select(t => { _handler.TargetType = t; return _handler.IsPhysicalTarget(); }));
+            WriteRunSettings("RunStressCPU=True", "CpuPercentage=75", "RunMonkeyTest=True", "MonkeyDuration=2");
+            Assert.Contains(Sim, (string[])_host.Exec("cmdidTargetTypeFilterHandler"));
+            _host.Exec("comboIdBrewTargetType", Sim);
+            Assert.Equal(new[] { "sim 1" }, (string[])_host.Exec("cmdidTargetFilterHandler"));
+            _host.Exec("comboIdBrewTarget", "sim 1");
+            _host.Exec("cmdidRun");
+
+            Assert.True(File.Exists(Path.Combine(Target(Sim, "sim 1"), "UserMods/hello/hello.dll")));
+            // the applet; stresscpu (0x10757A8) at 75 %; monkeytest (0x10757AB): not random, hello, 2 minutes, started by it
+            Assert.Equal(HelloID + " \n" + 0x10757A8 + " 75\n" + 0x10757AB + " 0 " + HelloID + " 120 1\n", Running(Sim, "sim 1"));
+            Assert.Contains("Stress CPU ready", _host.Vs.Pane.Text);
+            Assert.Contains("Monkey Test ready", _host.Vs.Pane.Text);
+        }
+
+        [Fact]
+        public void J11_RunOnADeviceInstallsTheArmBuildAndStartsTheAppletThere()
+        {
+            WriteRunSettings();
+            ChooseDeviceWithArmBuild();
+            _host.Exec("cmdidRun");
+            Assert.True(File.Exists(Path.Combine(Target(Device, "usb 1"), "UserMods/hello/hello.mod")));
+            Assert.Equal(HelloID + " \n", Running(Device, "usb 1"));
+        }
+
+        [Fact]
+        public void J11_AFailingTargetManagerShowsItsErrorInThePane()
+        {
+            Environment.SetEnvironmentVariable("TARGETMGR_FAIL", "device not connected");
+            _host.Exec("comboIdBrewTargetType", Sim);
+            _host.Exec("comboIdBrewTarget", "sim 1");
+            _host.Exec("cmdidRun");
+            Assert.Contains("device not connected", _host.Vs.Pane.Text);
+            Assert.Equal("", Running(Sim, "sim 1"));
+        }
+
+        [Theory]
+        [InlineData("DontRunApplet", "", "")]
+        [InlineData("RunCustomID", "0x0102A0FF", "16949503 \n")]
+        public void TheRunSettingNamesTheClassIdStartedOrNone(string setting, string customID, string started)
+        {
+            WriteRunSettings("ActiveRunSetting=" + setting, "CustomID=" + customID);
+            _host.Exec("comboIdBrewTargetType", Sim);
+            _host.Exec("comboIdBrewTarget", "sim 1");
+            _host.Exec("cmdidRun");
+            Assert.True(File.Exists(Path.Combine(Target(Sim, "sim 1"), "UserMods/hello/hello.dll")));
+            Assert.Equal(started, Running(Sim, "sim 1"));
         }
 
         [Fact]
         public void ChoosingAnotherTypeClearsTheTarget()
         {
-            _handler.SelectTarget("sim 1");
-            Assert.Equal(TargetCmdHandler.TargetTypes[1], _handler.SelectTargetType(TargetCmdHandler.TargetTypes[1]));
-            Assert.Null(_handler.SelectTarget(null));
+            _host.Exec("comboIdBrewTarget", "sim 1");
+            Assert.Equal(Device, _host.Exec("comboIdBrewTargetType", Device));
+            Assert.Null(_host.Exec("comboIdBrewTarget"));
         }
 
         [Fact]
-        public void ListsTheTargetsOfTheSelectedType()
+        public void TheFirstTypeIsSimulationTheOthersPhysical()
         {
-            Assert.Equal(new[] { "sim 1", "sim 2" }, _handler.GetTargets());
+            TargetCmdHandler handler = new TargetCmdHandler(null, null, null);
+            Assert.Equal(new[] { true, false, false }, TargetCmdHandler.TargetTypes.Select(t => { handler.TargetType = t; return handler.IsSimulationTarget(); }));
+            Assert.Equal(new[] { false, true, true }, TargetCmdHandler.TargetTypes.Select(t => { handler.TargetType = t; return handler.IsPhysicalTarget(); }));
         }
 
         [Fact]
-        public void InstallsAModuleIntoTheTargetFolder()
+        public void AFailedStatusLineIsAFailure()
         {
-            File.WriteAllText(Path.Combine(_targets, "app one.mod"), "module");
-            string output;
-            Assert.Equal(Result.Success, _handler.InstallModule("usb 1", Path.Combine(_targets, "app one.mod").Replace('/', '\\'),
-                InstallationLocation.UserMods, out output, "app\\app one.mod"));
-            Assert.Equal("module", File.ReadAllText(_handler.GetTargetDirectory("usb 1") + "\\UserMods\\app\\app one.mod"));
-        }
-
-        [Fact]
-        public void AFailingTargetManagerIsAFailureWithItsError()
-        {
-            Environment.SetEnvironmentVariable("TARGETMGR_FAIL", "device not connected");
-            string output;
-            Assert.Equal(Result.Failure, _handler.StartAppOnDevice("usb 1", 1, "", out output));
-            Assert.Equal("device not connected", output.Trim());
-        }
-
-        [Fact]
-        public void AStartedUtilityIsReady()
-        {
-            Directory.CreateDirectory(Path.Combine(_targets, "stresscpu"));
-            File.WriteAllText(Path.Combine(_targets, "stresscpu", "stresscpu_Win32_Release.brewmp"), "utility");
-            StressHandler handler = new StressHandler(_handler, "sim 1", 1, "stresscpu", "Stress CPU", 17) { Arguments = "50" };
-            string output;
-            Assert.Equal(Result.Success, handler.InstallUtilityIfMissing(out output));
-            handler.CreateUtilityConsoleProcess();
-            handler.StartAndWaitForReady();
-            Assert.True(handler.IsReady);
-        }
-
-        [Theory]
-        [InlineData("<status state=\"ready\"/>", true, false)]
-        [InlineData("<status state=\"failed\"/>", false, true)]
-        public void TheStatusLineSetsReadyOrFailure(string status, bool ready, bool failure)
-        {
-            StressHandler handler = new StressHandler(_handler, "sim 1", 1, "stresscpu", "Stress CPU", 1) { StatusXml = status };
+            StressHandler handler = new StressHandler(new TargetCmdHandler(null, null, null), "sim 1", 1, "stresscpu", "Stress CPU", 1) { StatusXml = "<status state=\"failed\"/>" };
             handler.UpdateStatus();
-            Assert.Equal(ready, handler.IsReady);
-            Assert.Equal(failure, handler.Failure);
+            Assert.False(handler.IsReady);
+            Assert.True(handler.Failure);
+        }
+
+        [Fact]
+        public void J12_DebugOnADeviceLaunchesTheElfWithDeviceAppletAndSearchPaths()
+        {
+            WriteRunSettings("ElfSearchPaths=\\libs;\\more libs");
+            ChooseDeviceWithArmBuild();
+            _host.Exec("cmdidDebug");
+            VsDebuggerStandIn.Launch launch = _host.Debugger.Launches.Single();
+            Assert.Equal(_dir.Win + "\\sample\\hello\\armgcc_Debug\\hello.elf", launch.Exe);
+            Assert.Equal(new[] { "TARGETDEVICE=usb 1", "APPID=" + HelloID, "SOLIBPATH=\\libs;\\more libs;" },
+                launch.Options.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        [Fact]
+        public void NothingLaunchesWhileTheDebuggerIsNotInDesignMode()
+        {
+            WriteRunSettings();
+            ChooseDeviceWithArmBuild();
+            _host.Debugger.Mode = DBGMODE.DBGMODE_Run;
+            _host.Exec("cmdidDebug");
+            Assert.Empty(_host.Debugger.Launches);
         }
     }
 }
