@@ -190,8 +190,14 @@ namespace Talvavan.BREWMPVsPkg
             if (vcProject == null)
                 return;
             BrewBuildProjSettings build = new BrewProjectSettings(vcProject).BuildSettings;
+            string compiler = GetCurrentARMCompiler(options, vcProject);
+            if (compiler == null && build.ActiveBuildChoice != ARMBuildChoice.CustomBuildCmd)
+            {
+                Write(Resources.NoARMCompilerSelected); // no ARM build folder to find the .elf in
+                return;
+            }
             string buildDir = build.ActiveBuildChoice == ARMBuildChoice.CustomBuildCmd ? build.CustomBuildDirectory.TrimEnd('\\')
-                : GetCurrentBuildDirectory(false, GetCurrentARMCompiler(options, vcProject), GetCurrentARMProcessor(options, vcProject), vcProject);
+                : GetCurrentBuildDirectory(false, compiler, GetCurrentARMProcessor(options, vcProject), vcProject);
             BrewRunSlnSettings run = new BrewSolutionSettings(DTE.Solution).RunSettings;
             Write(Resources.StartingBrewDebugger);
             GDBEngineLauncher.Launch(DTE, TargetName, buildDir + "\\" + vcProject.Name + ".elf",

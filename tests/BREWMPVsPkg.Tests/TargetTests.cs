@@ -66,10 +66,10 @@ namespace BREWMPVsPkg.Tests
                 .Save(Path.Combine(_dir.Posix, "sample", "sample.bmpProperties.xml"));
         }
 
-        /// <summary>A device: Tools > Options names the ARM compiler, hello has its ARM build (armgcc_Debug)</summary>
-        private void ChooseDeviceWithArmBuild()
+        /// <summary>A device: Tools > Options names the ARM compiler (or none), hello has its ARM build (armgcc_Debug)</summary>
+        private void ChooseDeviceWithArmBuild(string compiler = "CodeSourcery")
         {
-            ((BrewOptionsGeneral)_host.Package.GetDialogPage(typeof(BrewOptionsGeneral))).ARMCompiler = "CodeSourcery";
+            ((BrewOptionsGeneral)_host.Package.GetDialogPage(typeof(BrewOptionsGeneral))).ARMCompiler = compiler;
             foreach (string ext in new[] { "mod", "mif", "bar", "elf" })
                 _dir.Write("sample/hello/armgcc_Debug/hello." + ext, "built for ARM");
             _host.Exec("comboIdBrewTargetType", Device);
@@ -171,6 +171,16 @@ namespace BREWMPVsPkg.Tests
             ChooseDeviceWithArmBuild();
             _host.Debugger.Mode = DBGMODE.DBGMODE_Run;
             _host.Exec("cmdidDebug");
+            Assert.Empty(_host.Debugger.Launches);
+        }
+
+        [Fact]
+        public void WithoutAnArmCompilerDebugSaysSoAndLaunchesNothing()
+        {
+            WriteRunSettings();
+            ChooseDeviceWithArmBuild(null);
+            _host.Exec("cmdidDebug");
+            Assert.Contains("An ARM Compiler has not been set", _host.Vs.Pane.Text);
             Assert.Empty(_host.Debugger.Launches);
         }
     }
