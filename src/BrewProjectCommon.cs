@@ -68,7 +68,7 @@ namespace Talvavan.BREWMPVsPkg
             string[] l_filesInThisDir = Directory.GetFiles(dir);
             foreach (string file in l_filesInThisDir)
             {
-                list.Add(file);
+                list.Add(file.Replace("/", "\\"));
             }
 
             // Now, recursively call me on each subdirectory

@@ -1,0 +1,248 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EnvDTE;
+using Microsoft.VisualStudio.VCProjectEngine;
+using Talvavan.BREWMPVsPkg;
+using VsStandIn;
+using Xunit;
+
+namespace BREWMPVsPkg.Tests
+{
+    /// <summary>Job J7: the Package tab of the Brew MP Properties dialog, opened by cmdidBMPProperties in the stand-in host.</summary>
+    public class PackageTabTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly TempFolder _dir = new TempFolder();
+        private readonly VisualStudioHost _host = new VisualStudioHost();
+        /// <summary>Drives the nested dialogs the tab opens, by their type</summary>
+        private readonly Dictionary<Type, Action<Form>> _nested = new Dictionary<Type, Action<Form>>();
+
+        public PackageTabTests()
+        {
+            Copy(Path.Combine(VisualStudioHost.Root, "tests/BREWMPVsPkg.Tests/data/sample"), _dir.Posix);
+            _host.Start();
+            _host.Vs.OpenSolution(_dir.Win + "\\sample.sln");
+            _host.Vs.SelectProjects("hello");
+        }
+
+        public void Dispose() { _dir.Dispose(); }
+
+        private static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (string dir in Directory.GetDirectories(from))
+                Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+        }
+
+        private static FieldInfo Field(Type type, string name) { return type.GetField(name, Any) ?? Field(type.BaseType, name); }
+        private static T Get<T>(object o, string field) { return (T)Field(o.GetType(), field).GetValue(o); }
+        private static void Set(object o, string field, object value) { Field(o.GetType(), field).SetValue(o, value); }
+        private static object Call(object o, string method, params object[] args)
+        {
+            Type type = o.GetType();
+            while (type.GetMethod(method, Any) == null)
+                type = type.BaseType;
+            return type.GetMethod(method, Any).Invoke(o, args);
+        }
+        private static void Click(object o, string handler) { Call(o, handler, null, EventArgs.Empty); }
+
+        /// <summary>Runs the Properties command; drive gets the dialog with its Package tab shown</summary>
+        private void WithPackageTab(Action<Form> drive)
+        {
+            Exception failure = null;
+            _host.OnDialog = form =>
+            {
+                Action<Form> nested;
+                if (_nested.TryGetValue(form.GetType(), out nested) || _nested.TryGetValue(form.GetType().BaseType, out nested))
+                {
+                    nested(form);
+                    return;
+                }
+                // out of the host's timer tick, so that the dialogs the tab opens reach OnDialog too
+                form.BeginInvoke((MethodInvoker)delegate
+                {
+                try
+                {
+                    TabControl tabs = Get<TabControl>(form, "BrewMPTabCtrl");
+                    tabs.SelectedTab = Get<TabPage>(form, "PackageTab");
+                    Application.DoEvents();
+                    drive(form);
+                }
+                catch (Exception e) { failure = e is TargetInvocationException ? e.InnerException : e; }
+                finally { if (form.Visible) form.Close(); }
+                });
+            };
+            _host.Exec("cmdidBMPProperties");
+            if (failure != null)
+                throw new Exception(failure.Message, failure);
+        }
+
+        /// <summary>The nested dialog of this type is driven by drive, then closed with its OK (or default) button</summary>
+        private void OnNested<T>(Action<T> drive, string okButton = "buttonOK") where T : Form
+        {
+            _nested[typeof(T)] = form => { drive((T)form); Get<Button>(form, okButton).PerformClick(); };
+        }
+
+        /// <summary>A file or folder dialog (Mono's own) answered with these Windows-form paths</summary>
+        private void OnFileDialogs(params string[] paths)
+        {
+            Type dialogForm = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic);
+            _nested[dialogForm] = form =>
+            {
+                CommonDialog dialog = Get<CommonDialog>(form, "owner");
+                if (dialog is FolderBrowserDialog)
+                {
+                    Set(dialog, "selectedPath", paths[0]);
+                    form.DialogResult = DialogResult.OK;
+                }
+                else
+                {
+                    // the names typed in the file name box, then Open
+                    Get<ComboBox>(dialog, "fileNameComboBox").Text = string.Join(" ", paths.Select(p => "\"" + p + "\""));
+                    Call(dialog, "OnClickOpenSaveButton", null, EventArgs.Empty);
+                }
+            };
+        }
+
+        private static TreeNode Node(Form dlg, string path)
+        {
+            TreeNode node = Get<TreeNode>(dlg, "_rootNode");
+            foreach (string step in path.Split('\\'))
+                node = node.Nodes.Cast<TreeNode>().First(n => n.Text == step);
+            return node;
+        }
+
+        private static TreeNode Select(Form dlg, string path)
+        {
+            TreeView tree = Get<TreeView>(dlg, "treeView1");
+            tree.SelectedNode = Node(dlg, path);
+            return tree.SelectedNode;
+        }
+
+        private static List<string> Items(BrewPackage package)
+        {
+            return package.PackageItems.Select(i => i.DestinationPath + " <- " + i.SourcePath).ToList();
+        }
+
+        private VCProject Project(string name)
+        {
+            return (VCProject)_host.Vs.Dte.Solution.Projects.Cast<Project>().First(p => p.Name == name).Object;
+        }
+
+        private List<BrewPackageItem> ActiveItems(Form dlg)
+        {
+            return Get<BrewProjectSettings>(dlg, "_bmpProjSettings").PackageSettings.ActivePackage.PackageItems;
+        }
+
+        [Fact]
+        public void ThePackageTabEditsPackagesAndInstallationAndKeepsThemAfterOK()
+        {
+            _dir.Write("hello/res/hello.txt", "res");
+            string helloDir = _dir.Win + "\\hello\\";
+            List<string> preview = null;
+            string sizeLine = null;
+            WithPackageTab(dlg =>
+            {
+                CheckedListBox projects = Get<CheckedListBox>(dlg, "checkedListBoxPkgProjects");
+                Assert.Equal(new[] { "hello (Default)", "world (Default)" }, projects.Items.Cast<string>());
+                Assert.Equal(new[] { "hello.bar", "hello.dll", "hello.mif", "hello.mod" }, Node(dlg, "hello").Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(n => n));
+                sizeLine = Get<Label>(dlg, "labelFileInfoPkg").Text;
+                ToolStripMenuItem remove = Get<ToolStripMenuItem>(dlg, "toolStripMenuItemRemove");
+                Assert.False(remove.Enabled);
+
+                // a new package, two files and a folder added to it
+                OnNested<NewPackageDialog>(d => Get<TextBox>(d, "textBoxPackageName").Text = "Release");
+                Click(dlg, "toolStripMenuItemCreateNew_Click");
+                Select(dlg, "hello");
+                OnFileDialogs(helloDir + "hello.c", helloDir + "hello.cif");
+                Click(dlg, "addFileToolStripMenuItem_Click");
+                Select(dlg, "hello");
+                OnFileDialogs(helloDir + "res");
+                Click(dlg, "addFolderToolStripMenuItem_Click");
+
+                // a new folder, renamed, and a file dragged into it
+                Select(dlg, "hello");
+                Click(dlg, "toolStripButtonNewFolder_Click");
+                TreeNode folder = Node(dlg, "hello\\" + Resources.NewFolderName);
+                folder.EndEdit(true);
+                Call(dlg, "treeView1_AfterLabelEdit", null, new NodeLabelEditEventArgs(folder, "docs"));
+                TreeView tree = Get<TreeView>(dlg, "treeView1");
+                System.Drawing.Point target = tree.PointToScreen(new System.Drawing.Point(folder.Bounds.X + 2, folder.Bounds.Y + 2));
+                Call(dlg, "treeView1_DragDrop", tree, new DragEventArgs(new DataObject(Node(dlg, "hello\\hello.c")), 0, target.X, target.Y, DragDropEffects.Move, DragDropEffects.Move));
+
+                // a source location edited, a file removed
+                Select(dlg, "hello\\hello.cif");
+                OnNested<EditPackageSourceLocationDialog>(d => Get<TextBox>(d, "textBoxSource").Text = @"docs\readme.txt");   // not there
+                Click(dlg, "toolStripButtonEdit_Click");
+                Select(dlg, "hello\\hello.dll");
+                Click(dlg, "toolStripButtonRemove_Click");
+
+                // duplicated, the duplicate deleted, the active package switched
+                OnNested<NewPackageDialog>(d => Get<TextBox>(d, "textBoxPackageName").Text = "Copy");
+                Click(dlg, "toolStripMenuItemDuplicate_Click");
+                Assert.True(remove.Enabled);
+                OnNested<DeletePackageDialog>(d => { }, "buttonDelete");
+                Click(dlg, "toolStripMenuItemRemove_Click");
+                ComboBox packages = Get<ComboBox>(dlg, "comboBoxPkg");
+                Assert.Equal(new[] { "Default", "Release" }, packages.Items.Cast<string>());
+                packages.SelectedItem = "Release";
+                Click(dlg, "comboBoxPkg_SelectionChangeCommitted");
+
+                // install location (right click), projects to install, incremental install
+                System.Drawing.Rectangle hello = projects.GetItemRectangle(0);
+                OnNested<PackageInstallationDialog>(d => Get<RadioButton>(d, "radioButtonSysMods").Checked = true);
+                Call(dlg, "checkedListBoxPkgProjects_MouseDown", projects, new MouseEventArgs(MouseButtons.Right, 1, hello.X + 2, hello.Y + 2, 0));
+                for (int i = 0; i < 2; i++)
+                {
+                    Call(dlg, "checkedListBoxPkgProjects_MouseDown", projects, new MouseEventArgs(MouseButtons.Left, 1, 2, projects.GetItemRectangle(i).Y + 2, 0));
+                    projects.SetItemChecked(i, true);
+                }
+                OnNested<AdvancedPkgDialog>(d => Get<CheckBox>(d, "checkBoxEnableIncrementalInstall").Checked = true, "buttonSave");
+                Click(dlg, "buttonAdvanced_Click");
+                Click(dlg, "buttonApplyPkg_Click");
+
+                // an unsaved change discarded
+                OnNested<NewPackageDialog>(d => Get<TextBox>(d, "textBoxPackageName").Text = "Scratch");
+                Click(dlg, "toolStripMenuItemCreateNew_Click");
+                Click(dlg, "buttonDiscardPkg_Click");
+                Assert.Equal(new[] { "Default", "Release" }, packages.Items.Cast<string>());
+
+                OnNested<PreviewPackageDialog>(d => preview = Get<ListView>(d, "listViewFiles").Items.Cast<ListViewItem>().Select(r => r.Text).ToList());
+                Click(dlg, "buttonPreviewPackages_Click");
+                Get<Button>(dlg, "buttonOK").PerformClick();
+            });
+
+            Assert.Matches(@"^4\D.*\(0\.\d\d", sizeLine);
+            string[] release = { @"hello\hello.mif <- $(BuildDir)\hello.mif", @"hello\hello.mod <- $(BuildDir)\hello.mod",
+                @"hello\hello.bar <- $(BuildDir)\hello.bar", @"hello\hello.cif <- docs\readme.txt", 
+                // added files: made relative by BrewProjectCommon.GetRelativePath on Windows only (it splits on '/' on Mono)
+                @"hello\res\hello.txt <- " + helloDir + @"res\hello.txt", @"hello\docs\hello.c <- " + helloDir + "hello.c" };
+            BrewPkgProjSettings saved = new BrewProjectSettings(Project("hello")).PackageSettings;
+            Assert.Equal(new[] { "Default", "Release" }, saved.Packages.Select(p => p.PackageName));
+            Assert.Equal("Release", saved.ActivePackage.PackageName);
+            Assert.Equal(release.OrderBy(s => s), Items(saved.ActivePackage).OrderBy(s => s));
+            Assert.Equal(InstallationLocation.SysMods, saved.InstallLocation);
+            BrewSolutionSettings solution = new BrewSolutionSettings(_host.Vs.Dte.Solution);
+            Assert.Equal(new[] { "hello", "world" }, solution.PackageSettings.ProjectsToInstall.OrderBy(p => p));
+            Assert.True(solution.PackageSettings.IncrementalInstallation);
+            Assert.Equal(release.Select(r => r.Substring(0, r.IndexOf(' '))).OrderBy(s => s), preview.OrderBy(s => s));
+
+            // a new start of the dialog shows what was saved
+            WithPackageTab(dlg =>
+            {
+                Assert.Equal(new[] { "hello (Release)", "world (Default)" }, Get<CheckedListBox>(dlg, "checkedListBoxPkgProjects").Items.Cast<string>());
+                Assert.Equal(2, Get<CheckedListBox>(dlg, "checkedListBoxPkgProjects").CheckedItems.Count);
+                Assert.Equal("Release", Get<ComboBox>(dlg, "comboBoxPkg").SelectedItem);
+                Assert.Equal("hello.c", Node(dlg, "hello\\docs\\hello.c").Text);
+                Assert.Equal("16x16_icon_exclamation.bmp", Node(dlg, "hello\\hello.cif").StateImageKey);
+                Assert.Equal("", Node(dlg, "hello\\docs\\hello.c").StateImageKey);
+            });
+        }
+    }
+}
