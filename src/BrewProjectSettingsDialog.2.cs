@@ -676,7 +676,7 @@ namespace Talvavan.BREWMPVsPkg
                     List<BrewPackageItem> itemsToRemove = new List<BrewPackageItem>();
                     foreach (BrewPackageItem item in pkgList)
                     {
-                        string itemDirectory = Path.GetDirectoryName(item.DestinationPath);
+                        string itemDirectory = item.DestinationPath.Substring(0, Math.Max(0, item.DestinationPath.LastIndexOf('\\')));
                         if (itemDirectory.ToLower().StartsWith(GetNodePath(node).ToLower()))
                             itemsToRemove.Add(item);
                     }

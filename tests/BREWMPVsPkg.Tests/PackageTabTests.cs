@@ -29,7 +29,11 @@ namespace BREWMPVsPkg.Tests
             _host.Vs.SelectProjects("hello");
         }
 
-        public void Dispose() { _dir.Dispose(); }
+        public void Dispose()
+        {
+            Get<Timer>(_host, "_modalWatch").Stop();   // the next test's dialogs are its own host's
+            _dir.Dispose();
+        }
 
         private static void Copy(string from, string to)
         {
@@ -125,6 +129,25 @@ namespace BREWMPVsPkg.Tests
             return tree.SelectedNode;
         }
 
+        /// <summary>Drops source on target, as the tree's drag and drop does</summary>
+        private static void Drag(Form dlg, TreeNode source, TreeNode target)
+        {
+            TreeView tree = Get<TreeView>(dlg, "treeView1");
+            System.Drawing.Point at = tree.PointToScreen(new System.Drawing.Point(target.Bounds.X + 2, target.Bounds.Y + 2));
+            Call(dlg, "treeView1_DragDrop", tree, new DragEventArgs(new DataObject(source), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
+        }
+
+        /// <summary>A new folder under the selected node, named by the user</summary>
+        private static TreeNode NewFolder(Form dlg, string name)
+        {
+            Click(dlg, "toolStripButtonNewFolder_Click");
+            TreeNode folder = Get<TreeView>(dlg, "treeView1").SelectedNode;
+            folder.EndEdit(true);
+            if (name != null)
+                Call(dlg, "treeView1_AfterLabelEdit", null, new NodeLabelEditEventArgs(folder, name));
+            return folder;
+        }
+
         private static List<string> Items(BrewPackage package)
         {
             return package.PackageItems.Select(i => i.DestinationPath + " <- " + i.SourcePath).ToList();
@@ -168,13 +191,8 @@ namespace BREWMPVsPkg.Tests
 
                 // a new folder, renamed, and a file dragged into it
                 Select(dlg, "hello");
-                Click(dlg, "toolStripButtonNewFolder_Click");
-                TreeNode folder = Node(dlg, "hello\\" + Resources.NewFolderName);
-                folder.EndEdit(true);
-                Call(dlg, "treeView1_AfterLabelEdit", null, new NodeLabelEditEventArgs(folder, "docs"));
-                TreeView tree = Get<TreeView>(dlg, "treeView1");
-                System.Drawing.Point target = tree.PointToScreen(new System.Drawing.Point(folder.Bounds.X + 2, folder.Bounds.Y + 2));
-                Call(dlg, "treeView1_DragDrop", tree, new DragEventArgs(new DataObject(Node(dlg, "hello\\hello.c")), 0, target.X, target.Y, DragDropEffects.Move, DragDropEffects.Move));
+                TreeNode folder = NewFolder(dlg, "docs");
+                Drag(dlg, Node(dlg, "hello\\hello.c"), folder);
 
                 // a source location edited, a file removed
                 Select(dlg, "hello\\hello.cif");
@@ -242,6 +260,57 @@ namespace BREWMPVsPkg.Tests
                 Assert.Equal("hello.c", Node(dlg, "hello\\docs\\hello.c").Text);
                 Assert.Equal("16x16_icon_exclamation.bmp", Node(dlg, "hello\\hello.cif").StateImageKey);
                 Assert.Equal("", Node(dlg, "hello\\docs\\hello.c").StateImageKey);
+            });
+        }
+
+        [Fact]
+        public void NewFoldersGetUniqueNamesAndARenameToATakenNameIsRefused()
+        {
+            WithPackageTab(dlg =>
+            {
+                Select(dlg, "hello");
+                Assert.Equal(Resources.NewFolderName, NewFolder(dlg, null).Text);
+                Select(dlg, "hello");
+                TreeNode second = NewFolder(dlg, null);
+                Assert.Equal(Resources.NewFolderName + "[1]", second.Text);
+                NodeLabelEditEventArgs rename = new NodeLabelEditEventArgs(second, Resources.NewFolderName.ToUpper());
+                Call(dlg, "treeView1_AfterLabelEdit", null, rename);
+                Assert.True(rename.CancelEdit);
+            });
+        }
+
+        [Fact]
+        public void DestinationPathsFollowAFolderRenamedAndMoved()
+        {
+            _dir.Write("hello/res/a.txt", "a");
+            _dir.Write("hello/res/sub/b.txt", "b");
+            WithPackageTab(dlg =>
+            {
+                Select(dlg, "hello");
+                OnFileDialogs(_dir.Win + "\\hello\\res");
+                Click(dlg, "addFolderToolStripMenuItem_Click");
+                Call(dlg, "treeView1_AfterLabelEdit", null, new NodeLabelEditEventArgs(Node(dlg, "hello\\res"), "data"));
+                Select(dlg, "hello");
+                Drag(dlg, Node(dlg, "hello\\data"), NewFolder(dlg, "files"));
+                Assert.Equal(new[] { @"hello\files\data\a.txt", @"hello\files\data\sub\b.txt" },
+                    ActiveItems(dlg).Select(i => i.DestinationPath).Where(d => d.EndsWith(".txt")).OrderBy(d => d));
+            });
+        }
+
+        [Fact]
+        public void RemovingAFolderRemovesTheItemsInIt()
+        {
+            _dir.Write("hello/res/a.txt", "a");
+            _dir.Write("hello/res/sub/b.txt", "b");
+            WithPackageTab(dlg =>
+            {
+                Select(dlg, "hello");
+                OnFileDialogs(_dir.Win + "\\hello\\res");
+                Click(dlg, "addFolderToolStripMenuItem_Click");
+                Select(dlg, "hello\\res");
+                Click(dlg, "toolStripButtonRemove_Click");
+                Assert.Equal(new[] { @"hello\hello.bar", @"hello\hello.dll", @"hello\hello.mif", @"hello\hello.mod" },
+                    ActiveItems(dlg).Select(i => i.DestinationPath).OrderBy(d => d));
             });
         }
     }
