@@ -236,7 +236,9 @@ namespace BREWMPVsPkg.Tests
                 Get<Button>(dlg, "buttonOK").PerformClick();
             });
 
-            Assert.Matches(@"^4\D.*\(0\.\d\d", sizeLine);
+            // 4 files, the size of those there (the .mod is not built)
+            long size = new[] { "mif", "dll", "bar" }.Sum(ext => new FileInfo(Path.Combine(_dir.Posix, "hello/Win32_Debug/hello." + ext)).Length);
+            Assert.Equal("4 Files included in (" + (size / 1024f).ToString("N2") + " Kilo Bytes).", sizeLine);
             string[] release = { @"hello\hello.mif <- $(BuildDir)\hello.mif", @"hello\hello.mod <- $(BuildDir)\hello.mod",
                 @"hello\hello.bar <- $(BuildDir)\hello.bar", @"hello\hello.cif <- docs\readme.txt", 
                 // added files: made relative by BrewProjectCommon.GetRelativePath on Windows only (it splits on '/' on Mono)
