@@ -18,7 +18,16 @@ namespace BREWMPVsPkg.Tests
             _host.Start();
         }
 
-        private string Started { get { return File.Exists(_log) ? File.ReadAllText(_log) : ""; } }
+        /// <summary>What the stand-ins recorded, once the tool started (it runs on its own)</summary>
+        private string Started
+        {
+            get
+            {
+                for (int i = 0; i < 100 && !File.Exists(_log); i++)
+                    System.Threading.Thread.Sleep(50);
+                return File.Exists(_log) ? File.ReadAllText(_log) : "";
+            }
+        }
 
         [Fact]
         public void TheSdkManagerCommandStartsTheSdkManager()
