@@ -63,7 +63,7 @@ namespace BREWMPVsPkg.Tests
             _host.OnDialog = form =>
             {
                 Action<Form> nested;
-                if (_nested.TryGetValue(form.GetType(), out nested) || _nested.TryGetValue(form.GetType().BaseType, out nested))
+                if (_nested.TryGetValue(form.GetType(), out nested))
                 {
                     nested(form);
                     return;
@@ -71,15 +71,14 @@ namespace BREWMPVsPkg.Tests
                 // out of the host's timer tick, so that the dialogs the tab opens reach OnDialog too
                 form.BeginInvoke((MethodInvoker)delegate
                 {
-                try
-                {
-                    TabControl tabs = Get<TabControl>(form, "BrewMPTabCtrl");
-                    tabs.SelectedTab = Get<TabPage>(form, "PackageTab");
-                    Application.DoEvents();
-                    drive(form);
-                }
-                catch (Exception e) { failure = e is TargetInvocationException ? e.InnerException : e; }
-                finally { if (form.Visible) form.Close(); }
+                    try
+                    {
+                        Get<TabControl>(form, "BrewMPTabCtrl").SelectedTab = Get<TabPage>(form, "PackageTab");
+                        Application.DoEvents();
+                        drive(form);
+                    }
+                    catch (Exception e) { failure = e is TargetInvocationException ? e.InnerException : e; }
+                    finally { if (form.Visible) form.Close(); }
                 });
             };
             _host.Exec("cmdidBMPProperties");
@@ -122,12 +121,7 @@ namespace BREWMPVsPkg.Tests
             return node;
         }
 
-        private static TreeNode Select(Form dlg, string path)
-        {
-            TreeView tree = Get<TreeView>(dlg, "treeView1");
-            tree.SelectedNode = Node(dlg, path);
-            return tree.SelectedNode;
-        }
+        private static void Select(Form dlg, string path) { Get<TreeView>(dlg, "treeView1").SelectedNode = Node(dlg, path); }
 
         /// <summary>Drops source on target, as the tree's drag and drop does</summary>
         private static void Drag(Form dlg, TreeNode source, TreeNode target)
@@ -240,7 +234,7 @@ namespace BREWMPVsPkg.Tests
             long size = new[] { "mif", "dll", "bar" }.Sum(ext => new FileInfo(Path.Combine(_dir.Posix, "hello/Win32_Debug/hello." + ext)).Length);
             Assert.Equal("4 Files included in (" + (size / 1024f).ToString("N2") + " Kilo Bytes).", sizeLine);
             string[] release = { @"hello\hello.mif <- $(BuildDir)\hello.mif", @"hello\hello.mod <- $(BuildDir)\hello.mod",
-                @"hello\hello.bar <- $(BuildDir)\hello.bar", @"hello\hello.cif <- docs\readme.txt", 
+                @"hello\hello.bar <- $(BuildDir)\hello.bar", @"hello\hello.cif <- docs\readme.txt",
                 // added files: made relative by BrewProjectCommon.GetRelativePath on Windows only (it splits on '/' on Mono)
                 @"hello\res\hello.txt <- " + helloDir + @"res\hello.txt", @"hello\docs\hello.c <- " + helloDir + "hello.c" };
             BrewPkgProjSettings saved = new BrewProjectSettings(Project("hello")).PackageSettings;
