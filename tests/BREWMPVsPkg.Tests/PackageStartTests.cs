@@ -6,7 +6,7 @@ using Xunit;
 namespace BREWMPVsPkg.Tests
 {
     /// <summary>Jobs J1 to J5: the package started by the Visual Studio stand-in host, its commands executed as VS does.</summary>
-    public class PackageStartTests
+    public class PackageStartTests : IDisposable
     {
         private readonly string _log = Path.Combine(Path.GetTempPath(), "standins-" + Guid.NewGuid().ToString("N") + ".log");
         private readonly VisualStudioHost _host;
@@ -17,6 +17,8 @@ namespace BREWMPVsPkg.Tests
             _host = new VisualStudioHost();
             _host.Start();
         }
+
+        public void Dispose() { _host.Dispose(); }
 
         private string Started { get { return File.Exists(_log) ? File.ReadAllText(_log) : ""; } }
 
