@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.IO;
 using System.Linq;
@@ -16,6 +17,7 @@ namespace BREWMPVsPkg.Tests
             "cmdidLoader", "cmdidLogger", "cmdidPluginHelp", "cmdidResourceRef", "cmdidBMPOnline", "cmdidGetStarted", "cmdidTechGuides", "cmdidForums", "cmdidDevSupport" };
         private readonly string _log = Path.Combine(Path.GetTempPath(), "standins-" + Guid.NewGuid().ToString("N") + ".log");
         private readonly TempFolder _folder = new TempFolder();
+        private readonly List<VisualStudioHost> _hosts = new List<VisualStudioHost>();
 
         public PackageStartTests()
         {
@@ -24,6 +26,7 @@ namespace BREWMPVsPkg.Tests
 
         public void Dispose()
         {
+            _hosts.ForEach(host => host.Dispose());
             File.Delete(_log);
             _folder.Dispose();
         }
@@ -39,9 +42,10 @@ namespace BREWMPVsPkg.Tests
             }
         }
 
-        private static VisualStudioHost Start()
+        private VisualStudioHost Start()
         {
             VisualStudioHost host = new VisualStudioHost();
+            _hosts.Add(host);
             host.Start();
             return host;
         }

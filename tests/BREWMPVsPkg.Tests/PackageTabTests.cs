@@ -31,7 +31,7 @@ namespace BREWMPVsPkg.Tests
 
         public void Dispose()
         {
-            Get<Timer>(_host, "_modalWatch").Stop();   // the next test's dialogs are its own host's
+            _host.Dispose();
             _dir.Dispose();
         }
 
