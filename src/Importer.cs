@@ -34,11 +34,11 @@ namespace Talvavan.BREWMPVsPkg
             for (int i=0; i< sourceProjectDirectories.Count; i++)
             {
                 string dir = sourceProjectDirectories[i];
-                sourceProjectDirectories[i] = dir.Replace('/', '\\').Trim(new char[] {'\\'})+"\\";
+                sourceProjectDirectories[i] = dir.Replace('/', '\\').TrimEnd(new char[] {'\\'})+"\\";
             }
            
             _sSourceDirectories = sourceProjectDirectories;
-            _sTargetDirectory = workspaceDirectory.Replace('/','\\').Trim(new char[]{'\\'})+"\\";
+            _sTargetDirectory = workspaceDirectory.Replace('/','\\').TrimEnd(new char[]{'\\'})+"\\";
             _sPlatformVersion = platformVersion;
             _dte = dte as DTE2;
             _parentWindow = parentWindow;
@@ -1123,7 +1123,7 @@ namespace Talvavan.BREWMPVsPkg
                                 projGlobals.VariablePersists["TargetName"] = true;
                             }
 
-                            if (sMakefilePath.ToLower() != Path.GetDirectoryName(sProjectFilePath).ToLower() + "\\" + sProjectFileName.ToLower() + ".mak")
+                            if (sMakefilePath.ToLower() != Path.ChangeExtension(sProjectFilePath, ".mak").ToLower())
                             {
                                 string mf = File.ReadAllText(sMakefilePath);
                                 File.WriteAllText(Path.GetDirectoryName(sProjectFilePath) + "\\" + sProjectFileName + ".mak", mf);                                
@@ -1326,7 +1326,7 @@ namespace Talvavan.BREWMPVsPkg
 
             if (_IDEVersion == IDEVersion.VS2010)
             {
-                sProjectFilePath = Path.GetDirectoryName(sProjectFilePath) + "\\" + Path.GetFileNameWithoutExtension(sProjectFilePath) + ".vcxproj";
+                sProjectFilePath = Path.ChangeExtension(sProjectFilePath, ".vcxproj");
             }
         }
 

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Talvavan.BREWMPVsPkg.ImportWizard;
+using VsStandIn;
+using Xunit;
+
+namespace BREWMPVsPkg.Tests
+{
+    /// <summary>Job J9: the import wizard opened by cmdidImportBREW from the package the stand-in host started, driven as a user does.</summary>
+    public class ImportWizardTests : IDisposable
+    {
+        const string Vcproj = "<?xml version=\"1.0\" encoding=\"Windows-1252\"?>\r\n"
+            + "<VisualStudioProject ProjectType=\"Visual C++\" Version=\"8.00\" Name=\"hello\" ProjectGUID=\"{6A1F5D2E-0C1B-4E39-9D7A-3B2C1D0E9F11}\" Keyword=\"Win32Proj\">\r\n"
+            + " <Platforms><Platform Name=\"Win32\"/></Platforms>\r\n <Configurations>\r\n"
+            + "  <Configuration Name=\"Debug|Win32\" OutputDirectory=\"Debug\" IntermediateDirectory=\"Debug\" ConfigurationType=\"2\">\r\n"
+            + "   <Tool Name=\"VCCLCompilerTool\" AdditionalIncludeDirectories=\"$(BREWDIR)\\inc;.\\inc\" PreprocessorDefinitions=\"AEE_SIMULATOR\"/>\r\n"
+            + "  </Configuration>\r\n </Configurations>\r\n <Files>\r\n"
+            + "  <Filter Name=\"Source Files\" Filter=\"c\"><File RelativePath=\".\\hello.c\"/></Filter>\r\n"
+            + " </Files>\r\n <Globals/>\r\n</VisualStudioProject>\r\n";
+
+        readonly TempFolder _dir = new TempFolder();
+        readonly VisualStudioHost _host;
+        /// <summary>The importer's own message dialogs: "caption: text"</summary>
+        readonly List<string> _shown = new List<string>();
+        string[] _backedUp;
+
+        public ImportWizardTests()
+        {
+            Environment.CurrentDirectory = "/"; // the importer strips a rooted path's leading '\' (see README)
+            Environment.SetEnvironmentVariable("BREWMP_STANDIN_LOG", Path.Combine(_dir.Posix, "standins.log"));
+            _host = new VisualStudioHost();
+            _host.Start();
+        }
+
+        public void Dispose() { _dir.Dispose(); }
+
+        string Posix(string relative) { return Path.Combine(_dir.Posix, relative); }
+        string Read(string relative) { return File.ReadAllText(Posix(relative)); }
+
+        static T Find<T>(Form form, string name) where T : Control { return (T)form.Controls.Find(name, true)[0]; }
+
+        /// <summary>Import BREW project from the menu: fills the wizard, presses Import if enabled (else Cancel), answers the importer's questions with their first button, closes the finish screen. Returns whether Import was enabled.</summary>
+        bool ImportFromWizard(string source, string target, bool newSolution = true)
+        {
+            bool enabled = false;
+            _host.OnDialog = form =>
+            {
+                Console.Error.WriteLine("DBG dialog " + form.GetType().Name + " " + form.Text + " | " + string.Join(" ", form.Controls.OfType<Label>().Select(l => l.Text)));
+                if (form is ImportWizardDialog)
+                {
+                    Find<TextBox>(form, "textBoxSrcDir").Text = source;
+                    if (target == null)
+                        Find<CheckBox>(form, "checkBoxTrgtSrcSame").Checked = true;
+                    else
+                        Find<TextBox>(form, "textBoxTargetDir").Text = target;
+                    Find<CheckBox>(form, "checkBoxNewSolution").Checked = newSolution;
+                    Button import = Find<Button>(form, "buttonImport");
+                    enabled = import.Enabled;
+                    // pressed after this handler returns, so that the host sees the dialogs the import shows
+                    form.BeginInvoke((Action)delegate
+                    {
+                        if (enabled)
+                            import.PerformClick();
+                        if (form.Visible) // not imported: the user gives up
+                            Find<Button>(form, "buttonCancel").PerformClick();
+                    });
+                }
+                else if (form is ImportWizardFinishScreen)
+                {
+                    _backedUp = Find<ListBox>(form, "listBoxBackedUpFiles").Items.Cast<string>().ToArray();
+                    Find<Button>(form, "buttonFinish").PerformClick();
+                }
+                else
+                {
+                    _shown.Add(form.Text + ": " + string.Join(" ", form.Controls.OfType<Label>().Select(l => l.Text)));
+                    form.Controls.OfType<Button>().First().PerformClick();
+                }
+            };
+            _host.Exec("cmdidImportBREW");
+            return enabled;
+        }
+
+        [Fact]
+        public void TheImportCommandImportsAnApplicationProjectIntoANewSolution()
+        {
+            _dir.Write("brew/hello/hello.vcproj", Vcproj);
+            _dir.Write("brew/hello/hello.c", "#include \"AEEAppGen.h\"\n");
+            _dir.Write("brew/hello/hello.mfx", "<?xml version=\"1.0\"?>\n<MIF>\n  <Applet appletid=\"0x0102A0B1\" name=\"hello\"/>\n</MIF>\n");
+            _dir.Write("brew/hello/hello.brx", "<Resources>\n  <String id=\"1001\" text=\"Hello\"/>\n</Resources>\n");
+
+            Assert.True(ImportFromWizard(Posix("brew/hello"), Posix("work")));
+            Assert.True(_host.Messages.Count == 0, string.Join("\n", _host.Messages));
+
+            string project = Read("work/hello/hello.vcxproj");
+            Assert.Contains("\"hello\", \"hello\\hello.vcxproj\"", Read("work/hello.sln"));
+            Assert.Contains("<Keyword>Brew MP 1.0 App</Keyword>", project);
+            Assert.Contains("\"$(BREWMP_PLATFORM)\\inc\";", project);
+            Assert.Contains("hello.cif", project);
+            Assert.Contains("appletid = 0x0102A0B1", Read("work/hello/hello.cif"));
+            Assert.True(File.Exists(Posix("work/hello/hello.car")));
+            Assert.True(File.Exists(Posix("work/hello/Backup/hello.mfx")) && File.Exists(Posix("work/hello/Backup/hello.brx")));
+            Assert.False(File.Exists(Posix("work/hello/hello.mfx")));
+            Assert.Equal(new[] { "hello.mfx", "hello.brx" }, _backedUp);
+            Assert.True(File.Exists(Posix("brew/hello/hello.mfx")), "the source folder is left as it was");
+            Assert.Contains("hello.mfx", Read("work/hello/import.log"));
+            Assert.Empty(_shown);
+        }
+    }
+}
