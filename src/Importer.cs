@@ -1633,7 +1633,7 @@ namespace Talvavan.BREWMPVsPkg
                     File.AppendAllText(logFilePath, Resources.MakefileWasFound + srcMakefile + Environment.NewLine);
                     // copy makefile to target directory if it exists in this 'project'
                     // this is required so that their dependencies file can be found! (controversial).
-                    string sTargetMakefile = targetDir.Trim(new char[] { '\\' }) + "\\" + projectFileName + ".mak";
+                    string sTargetMakefile = targetDir.TrimEnd(new char[] { '\\' }) + "\\" + projectFileName + ".mak";
                     if (!File.Exists(sTargetMakefile))
                     {
                         File.Copy(srcMakefile, sTargetMakefile);

@@ -17,7 +17,7 @@ using IOleServiceProvider = Microsoft.VisualStudio.OLE.Interop.IServiceProvider;
 
 namespace VsStandIn
 {
-    public sealed class VisualStudioHost : IOleServiceProvider, IVsOutputWindow
+    public sealed class VisualStudioHost : IOleServiceProvider, IVsOutputWindow, IDisposable
     {
         private static readonly Guid CmdSet = new Guid("b73748a4-259d-4f0a-8547-50e916942c0e");
         public static readonly string Root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(VisualStudioHost).Assembly.Location), "../../../../.."));
@@ -53,6 +53,12 @@ namespace VsStandIn
             _modalWatch.Interval = 50;
             _modalWatch.Tick += delegate { AnswerModals(); };
             _modalWatch.Start();
+        }
+
+        /// <summary>Stops answering message boxes and dialogs (they are global: a later host's would be seen too)</summary>
+        public void Dispose()
+        {
+            _modalWatch.Dispose();
         }
 
         private static void Default(string variable, string value)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Talvavan.BREWMPVsPkg;
 using Talvavan.BREWMPVsPkg.ImportWizard;
 using VsStandIn;
 using Xunit;
@@ -35,9 +36,15 @@ namespace BREWMPVsPkg.Tests
             _host.Start();
         }
 
-        public void Dispose() { _dir.Dispose(); }
+        public void Dispose()
+        {
+            _host.Dispose();
+            _dir.Dispose();
+        }
 
         string Posix(string relative) { return Path.Combine(_dir.Posix, relative); }
+        /// <summary>A path as typed into the wizard: in Windows form, as the package expects (MONO_IOMAP=all maps it)</summary>
+        string Win(string relative) { return TempFolder.Windows(Posix(relative)); }
         string Read(string relative) { return File.ReadAllText(Posix(relative)); }
 
         static T Find<T>(Form form, string name) where T : Control { return (T)form.Controls.Find(name, true)[0]; }
@@ -48,7 +55,6 @@ namespace BREWMPVsPkg.Tests
             bool enabled = false;
             _host.OnDialog = form =>
             {
-                Console.Error.WriteLine("DBG dialog " + form.GetType().Name + " " + form.Text + " | " + string.Join(" ", form.Controls.OfType<Label>().Select(l => l.Text)));
                 if (form is ImportWizardDialog)
                 {
                     Find<TextBox>(form, "textBoxSrcDir").Text = source;
@@ -91,7 +97,7 @@ namespace BREWMPVsPkg.Tests
             _dir.Write("brew/hello/hello.mfx", "<?xml version=\"1.0\"?>\n<MIF>\n  <Applet appletid=\"0x0102A0B1\" name=\"hello\"/>\n</MIF>\n");
             _dir.Write("brew/hello/hello.brx", "<Resources>\n  <String id=\"1001\" text=\"Hello\"/>\n</Resources>\n");
 
-            Assert.True(ImportFromWizard(Posix("brew/hello"), Posix("work")));
+            Assert.True(ImportFromWizard(Win("brew/hello"), Win("work")));
             Assert.True(_host.Messages.Count == 0, string.Join("\n", _host.Messages));
 
             string project = Read("work/hello/hello.vcxproj");
@@ -107,6 +113,63 @@ namespace BREWMPVsPkg.Tests
             Assert.True(File.Exists(Posix("brew/hello/hello.mfx")), "the source folder is left as it was");
             Assert.Contains("hello.mfx", Read("work/hello/import.log"));
             Assert.Empty(_shown);
+        }
+
+        [Fact]
+        public void AMakefileFolderBecomesAMakefileProjectFromTheTemplateAfterAWarning()
+        {
+            _dir.Write("brew/hello/hello.mak", "hello.o: hello.c\n");
+            _dir.Write("brew/hello/hello.c", "int main(void) { return 0; }\n");
+
+            Assert.True(ImportFromWizard(Win("brew/hello"), null)); // also use source directory as target
+
+            Assert.Contains(_shown, m => m.StartsWith(Resources.BrewProjectImportWizard + ": " + Resources.MakeFileProjImportWarning));
+            string project = Read("brew/hello/hello.vcxproj");
+            Assert.Contains("<ConfigurationType>Makefile</ConfigurationType>", project);
+            Assert.Contains("<NMakeBuildCommandLine>cs-make.exe V=Win32_Debug</NMakeBuildCommandLine>", project);
+            Assert.Contains("<NMakeIncludeSearchPath>\"$(BREWMP_PLATFORM)\\inc\";", project);
+            Assert.Contains("<ClCompile Include=\"hello.c\" />", project);
+            Assert.Contains("\"hello\", \"hello.vcxproj\"", Read("brew/hello/hello.sln"));
+        }
+
+        [Fact]
+        public void BareSourcesAreImportedIntoTheOpenSolution()
+        {
+            _dir.Write("ws/old/old.vcxproj", "<Project xmlns=\"http://schemas.microsoft.com/developer/msbuild/2003\"><PropertyGroup Label=\"Globals\"><ProjectGuid>{0B0B0B0B-1111-2222-3333-444455556666}</ProjectGuid></PropertyGroup></Project>");
+            _dir.Write("ws/ws.sln", "Microsoft Visual Studio Solution File, Format Version 11.00\r\nProject(\"{8BC9CEB8-8B4A-11D0-8D11-00A0C91BC942}\") = \"old\", \"old\\old.vcxproj\", \"{0B0B0B0B-1111-2222-3333-444455556666}\"\r\nEndProject\r\n");
+            _host.Vs.OpenSolution(_dir.Win + "\\ws\\ws.sln");
+            _dir.Write("brew/bare/bare.c", "int bare(void) { return 0; }\n");
+            _dir.Write("brew/bare/bare.h", "int bare(void);\n");
+            _dir.Write("brew/bare/bare.mif", "");
+
+            Assert.True(ImportFromWizard(Win("brew/bare"), Win("work"), newSolution: false));
+
+            string solution = Read("ws/ws.sln");
+            Assert.Contains("\"old\", \"old\\old.vcxproj\"", solution);
+            Assert.Contains("\"bare\", \"..\\work\\bare\\bare.vcxproj\"", solution);
+            Assert.False(File.Exists(Posix("work/bare.sln")));
+            string project = Read("work/bare/bare.vcxproj");
+            Assert.Contains("<ClCompile Include=\"bare.c\" />", project);
+            Assert.Contains("<ClInclude Include=\"bare.h\" />", project);
+        }
+
+        [Fact]
+        public void AFolderWithNothingToImportIsRefusedAndNothingIsImported()
+        {
+            _dir.Write("brew/notes/readme.txt", "");
+
+            Assert.True(ImportFromWizard(Win("brew/notes"), Win("work")));
+
+            Assert.Equal(new[] { "Error: One or more source directories specified were invalid.\nA valid source directory contains at least one project, makefile, or source file." }, _host.Messages);
+            Assert.False(Directory.Exists(Posix("work")));
+            Assert.False(_host.Vs.Dte.Solution.IsOpen);
+        }
+
+        [Fact]
+        public void ImportIsDisabledWhileTheSourceFolderDoesNotExist()
+        {
+            Assert.False(ImportFromWizard(Win("brew/missing"), Win("work")));
+            Assert.False(Directory.Exists(Posix("work")));
         }
     }
 }
