@@ -17,7 +17,7 @@ using IOleServiceProvider = Microsoft.VisualStudio.OLE.Interop.IServiceProvider;
 
 namespace VsStandIn
 {
-    public sealed class VisualStudioHost : IOleServiceProvider, IVsOutputWindow, IDisposable
+    public sealed class VisualStudioHost : IOleServiceProvider, IVsOutputWindow
     {
         private static readonly Guid CmdSet = new Guid("b73748a4-259d-4f0a-8547-50e916942c0e");
         public static readonly string Root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(VisualStudioHost).Assembly.Location), "../../../../.."));
@@ -36,6 +36,7 @@ namespace VsStandIn
         private readonly Timer _modalWatch = new Timer();
         private readonly HashSet<Form> _seen = new HashSet<Form>();
         private Assembly _assembly;
+        private static VisualStudioHost _latest; // open forms are global: only the latest host answers them
 
         public VisualStudioHost()
         {
@@ -48,17 +49,12 @@ namespace VsStandIn
             using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\VisualStudio\10.0"))
                 key.SetValue("InstallDir", Path.Combine(Root, "stubs/DevenvStandIn/bin/Debug/net48"));
             Vs.Services = this;
+            _latest = this;
             _mainWindow.Bounds = Screen.PrimaryScreen.Bounds;
             Vs.MainWindowHandle = _mainWindow.Handle;
             _modalWatch.Interval = 50;
             _modalWatch.Tick += delegate { AnswerModals(); };
             _modalWatch.Start();
-        }
-
-        /// <summary>Stops answering message boxes and dialogs (they are global: a later host's would be seen too)</summary>
-        public void Dispose()
-        {
-            _modalWatch.Dispose();
         }
 
         private static void Default(string variable, string value)
@@ -148,7 +144,7 @@ namespace VsStandIn
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (form == _mainWindow || !form.Visible || !_seen.Add(form))
+                if (this != _latest || form == _mainWindow || !form.Visible || !_seen.Add(form))
                     continue;
                 FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                 if (text != null)

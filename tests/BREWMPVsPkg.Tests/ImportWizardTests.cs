@@ -36,11 +36,7 @@ namespace BREWMPVsPkg.Tests
             _host.Start();
         }
 
-        public void Dispose()
-        {
-            _host.Dispose();
-            _dir.Dispose();
-        }
+        public void Dispose() { _dir.Dispose(); }
 
         string Posix(string relative) { return Path.Combine(_dir.Posix, relative); }
         /// <summary>A path as typed into the wizard: in Windows form, as the package expects (MONO_IOMAP=all maps it)</summary>

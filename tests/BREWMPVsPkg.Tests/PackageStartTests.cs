@@ -18,7 +18,16 @@ namespace BREWMPVsPkg.Tests
             _host.Start();
         }
 
-        private string Started { get { return File.Exists(_log) ? File.ReadAllText(_log) : ""; } }
+        /// <summary>What the stand-ins recorded; the package starts the tools without waiting for them, so wait a little</summary>
+        private string Started
+        {
+            get
+            {
+                for (int i = 0; i < 50 && !File.Exists(_log); i++)
+                    System.Threading.Thread.Sleep(100);
+                return File.Exists(_log) ? File.ReadAllText(_log) : "";
+            }
+        }
 
         [Fact]
         public void TheSdkManagerCommandStartsTheSdkManager()
