@@ -531,20 +531,6 @@ namespace Talvavan.BREWMPVsPkg
 		}
 
 		//-----------------------------------------------------------------------------
-		// BrewMPTabCtrl_SelectedIndexChanged
-		//-----------------------------------------------------------------------------
-		/// <summary>
-		/// The Package tab may have switched to another project: the Build tab follows.
-		/// </summary>
-		private void BrewMPTabCtrl_SelectedIndexChanged(object sender, EventArgs e)
-		{
-			if (BrewMPTabCtrl.SelectedTab == BuildTab && (string)listBoxProjectsBuild.SelectedItem != _vcProject.Name)
-			{
-				InitializeBuildDialog();
-			}
-		}
-
-		//-----------------------------------------------------------------------------
 		// buttonApplyBld_Click
 		//-----------------------------------------------------------------------------
 		private void buttonApplyBld_Click(object sender, EventArgs e)

@@ -218,7 +218,6 @@ namespace Talvavan.BREWMPVsPkg
 			_appletIDs = BrewProjectCommon.GetSolutionAppletIDs(solution);
 
 			InitializeComponent();
-			BrewMPTabCtrl.SelectedIndexChanged += new EventHandler(BrewMPTabCtrl_SelectedIndexChanged);
 
 			InitializeBuildDialog();
 			InitializePkgListBox();

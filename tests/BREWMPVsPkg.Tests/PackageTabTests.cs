@@ -23,9 +23,9 @@ namespace BREWMPVsPkg.Tests
 
         public PackageTabTests()
         {
-            Copy(Path.Combine(VisualStudioHost.Root, "tests/BREWMPVsPkg.Tests/data/sample"), _dir.Posix);
+            string solution = _dir.CopySample();
             _host.Start();
-            _host.Vs.OpenSolution(_dir.Win + "\\sample.sln");
+            _host.Vs.OpenSolution(solution);
             _host.Vs.SelectProjects("hello");
         }
 
@@ -33,15 +33,6 @@ namespace BREWMPVsPkg.Tests
         {
             _host.Dispose();
             _dir.Dispose();
-        }
-
-        private static void Copy(string from, string to)
-        {
-            Directory.CreateDirectory(to);
-            foreach (string file in Directory.GetFiles(from))
-                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-            foreach (string dir in Directory.GetDirectories(from))
-                Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
         }
 
         private static FieldInfo Field(Type type, string name) { return type.GetField(name, Any) ?? Field(type.BaseType, name); }

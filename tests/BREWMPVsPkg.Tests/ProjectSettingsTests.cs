@@ -20,10 +20,7 @@ namespace BREWMPVsPkg.Tests
 
         public ProjectSettingsTests()
         {
-            string sample = Path.Combine(Path.GetDirectoryName(typeof(ProjectSettingsTests).Assembly.Location), "../../../data/sample");
-            foreach (string file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories))
-                _dir.Write(file.Substring(sample.Length + 1), File.ReadAllText(file));
-            _vs.OpenSolution(_dir.Win + "\\sample.sln");
+            _vs.OpenSolution(_dir.CopySample());
             _hello = (VCProject)_vs.Dte.Solution.Projects.Item(1).Object;
             _handler = new BuildCmdHandler(_vs.Dte, _vs.Pane, null);
         }

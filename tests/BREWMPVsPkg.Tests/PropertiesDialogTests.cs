@@ -23,15 +23,9 @@ namespace BREWMPVsPkg.Tests
 
         public PropertiesDialogTests()
         {
-            string sample = Path.Combine(VisualStudioHost.Root, "tests/BREWMPVsPkg.Tests/data/sample");
-            foreach (string file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories))
-            {
-                string copy = Path.Combine(_dir.Posix, file.Substring(sample.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.Copy(file, copy);
-            }
+            string solution = _dir.CopySample();
             _host.Start();
-            _host.Vs.OpenSolution(_dir.Win + "\\sample.sln");
+            _host.Vs.OpenSolution(solution);
             _host.Vs.SelectProjects("hello");
         }
 

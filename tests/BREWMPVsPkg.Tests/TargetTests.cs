@@ -23,9 +23,7 @@ namespace BREWMPVsPkg.Tests
 
         public TargetTests()
         {
-            string data = Path.Combine(VisualStudioHost.Root, "tests/BREWMPVsPkg.Tests/data");
-            foreach (string file in Directory.GetFiles(Path.Combine(data, "sample"), "*", SearchOption.AllDirectories))
-                _dir.Write(file.Substring(data.Length + 1), File.ReadAllText(file));
+            string solution = _dir.CopySample("sample");
             _saved = _environment.Select(Environment.GetEnvironmentVariable).ToArray();
             Directory.CreateDirectory(Target(Sim, "sim 1"));
             Directory.CreateDirectory(Target(Device, "usb 1"));
@@ -33,7 +31,7 @@ namespace BREWMPVsPkg.Tests
             Environment.SetEnvironmentVariable("BREWMP_STANDIN_LOG", Path.Combine(_dir.Posix, "standins.log"));
             _host = new VisualStudioHost();
             _host.Start();
-            _host.Vs.OpenSolution(_dir.Win + "\\sample\\sample.sln");
+            _host.Vs.OpenSolution(solution);
             _host.Vs.StartupProject = "hello";
         }
 

@@ -25,6 +25,15 @@ namespace BREWMPVsPkg.Tests
             return Windows(file);
         }
 
+        /// <summary>Copies the sample solution (data/sample) into a subfolder; returns its .sln in Windows form</summary>
+        public string CopySample(string subfolder = "")
+        {
+            string sample = Path.Combine(VsStandIn.VisualStudioHost.Root, "tests/BREWMPVsPkg.Tests/data/sample");
+            foreach (string file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories))
+                Write(Path.Combine(subfolder, file.Substring(sample.Length + 1)), File.ReadAllText(file));
+            return Windows(Path.Combine(Posix, subfolder, "sample.sln"));
+        }
+
         public void Dispose() { Directory.Delete(Posix, true); }
     }
 }
