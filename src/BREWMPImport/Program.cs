@@ -11,6 +11,9 @@ namespace Talvavan.BREWMPVsPkg
      * through a Visual Studio started by COM, then quits it or, with -launch, opens the solution in Visual Studio. */
     static class Program
     {
+        /* The Visual Studio to import with, where a host stands in for the one COM starts (no message filter then) */
+        static DTE2 VisualStudio;
+
         [STAThread] // COM message filters are registered on an STA thread
         static int Main(string[] args)
         {
@@ -41,10 +44,12 @@ namespace Talvavan.BREWMPVsPkg
             bool createNewSolution = !File.Exists(solution);
             IDEVersion ideVersion = vs == "8.0" ? IDEVersion.VS2005 : vs == "9.0" ? IDEVersion.VS2008 : IDEVersion.VS2010;
 
-            DTE2 dte;
+            DTE2 dte = VisualStudio;
+            bool com = dte == null;
             try
             {
-                dte = (DTE2)Activator.CreateInstance(Type.GetTypeFromProgID("VisualStudio.DTE." + vs, true), true);
+                if (com)
+                    dte = (DTE2)Activator.CreateInstance(Type.GetTypeFromProgID("VisualStudio.DTE." + vs, true), true);
             }
             catch (Exception ex)
             {
@@ -52,7 +57,8 @@ namespace Talvavan.BREWMPVsPkg
                 return 1;
             }
 
-            ImportMessageFilter.Register();
+            if (com)
+                ImportMessageFilter.Register();
             Importer importer = null;
             try
             {
@@ -75,7 +81,8 @@ namespace Talvavan.BREWMPVsPkg
             }
             finally
             {
-                ImportMessageFilter.Revoke();
+                if (com)
+                    ImportMessageFilter.Revoke();
             }
         }
 

@@ -8,10 +8,12 @@
 //   --options [COMPILER PROCESSOR DIR]   Tools > Options > Brew MP (changed to these values) OK'd; prints it
 //   --commands                           prints the commands the package supports (QueryStatus)
 //   NAME[=VALUE]                         execute the command PkgCmdIDList.NAME (a combo with VALUE); prints its value
+//   --import-commandline ARGS...         the last step: BREWMPImport ARGS... on this Visual Studio; the host exits with its exit code
 // At the end it prints the output pane, the message boxes, the Visual Studio calls, the debugger
 // launches and what the Brew MP SDK stand-ins recorded ($BREWMP_STANDIN_LOG).
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.Shell.Interop;
 
@@ -24,6 +26,7 @@ namespace VsStandIn
         {
             VisualStudioHost host = new VisualStudioHost();
             host.Start();
+            int exitCode = 0;
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
@@ -34,6 +37,10 @@ namespace VsStandIn
                     case "--startup": host.Vs.StartupProject = args[++i]; break;
                     case "--answer": host.Answers.Enqueue(args[++i]); break;
                     case "--debugger-mode": host.Debugger.Mode = (DBGMODE)Enum.Parse(typeof(DBGMODE), args[++i]); break;
+                    case "--import-commandline":
+                        exitCode = host.ImportCommandLine(args.Skip(i + 1).ToArray());
+                        i = args.Length;
+                        break;
                     case "--commands": Console.WriteLine("Commands: " + string.Join(", ", host.Commands())); break;
                     case "--document":
                         int length = args.Length > i + 4 && !args[i + 4].StartsWith("-") && char.IsDigit(args[i + 4][0]) ? int.Parse(args[i + 4]) : 0;
@@ -74,7 +81,7 @@ namespace VsStandIn
             string log = Environment.GetEnvironmentVariable("BREWMP_STANDIN_LOG");
             if (File.Exists(log))
                 Console.Write("== Brew MP SDK stand-ins ==" + Environment.NewLine + File.ReadAllText(log));
-            return 0;
+            return exitCode;
         }
     }
 }

@@ -94,6 +94,15 @@ namespace VsStandIn
             ((IVsPackage)Package).SetSite(this);
         }
 
+        /// <summary>Runs the command-line import (src/BREWMPImport) with these arguments on this Visual Studio, in the place of the one COM starts</summary>
+        public int ImportCommandLine(string[] args)
+        {
+            string exe = Path.Combine(Root, "src/BREWMPImport/bin/Debug/net48/BREWMPImport.exe");
+            Assembly program = Assembly.LoadFrom("/" + exe.Substring(1).Replace('/', '\\'));
+            program.GetType("Talvavan.BREWMPVsPkg.Program").GetField("VisualStudio", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Vs.Dte);
+            return (int)program.EntryPoint.Invoke(null, new object[] { args });
+        }
+
         /// <summary>Executes a command by its PkgCmdIDList name, as a menu, button or combo does; returns the combo's value</summary>
         public object Exec(string command, object value = null)
         {
