@@ -127,11 +127,11 @@ namespace Talvavan.BREWMPVsPkg
             for (int i = 0; i < sourceProjectDirectories.Count; i++)
             {
                 string dir = sourceProjectDirectories[i];
-                sourceProjectDirectories[i] = dir.Replace('/', '\\').Trim(new char[] { '\\' }) + "\\";
+                sourceProjectDirectories[i] = dir.Replace('/', '\\').TrimEnd(new char[] { '\\' }) + "\\";
             }
             
             _sSourceDirectories = sourceProjectDirectories;
-            _sTargetDirectory = workspaceDirectory.Replace('/', '\\').Trim(new char[] { '\\' }) + "\\";
+            _sTargetDirectory = workspaceDirectory.Replace('/', '\\').TrimEnd(new char[] { '\\' }) + "\\";
             _sPlatformVersion = platformVersion;
             _bLaunchIDEonFinish = launchOnFinish;
             _sTargetName = targetName;
@@ -265,6 +265,7 @@ namespace Talvavan.BREWMPVsPkg
                 string sProjectFileName = "";
                 string sLogFilePath = "";
                 string sOriginalMakefilePath = "";
+                _ConvertedFilesList.Clear(); // this project's converted files only
 
                 /* check if project exists in either src directory or make file in that directory, or .c files
                    this will throw an exception is none of the above are found 
@@ -351,7 +352,7 @@ namespace Talvavan.BREWMPVsPkg
                     choices.Add(ImporterUI.UserChoice.Yes);
                     choices.Add(ImporterUI.UserChoice.No);
 
-                    ImporterUI.UserChoice choice = _importerUI.DisplayMessage(Resources.NoMifFoundInSrcDir, Resources.BrewMPProjImportWizard, 
+                    ImporterUI.UserChoice choice = _importerUI.DisplayMessage(string.Format(Resources.NoMifFoundInSrcDir, sourceDir), Resources.BrewMPProjImportWizard, 
                         choices, ImporterUI.MessageType.Warning);
 
                     if (ImporterUI.UserChoice.Yes != choice)
@@ -492,7 +493,7 @@ namespace Talvavan.BREWMPVsPkg
 
             if (Directory.Exists(sourceDir))
             {
-                string[] files = Directory.GetFiles(sourceDir);
+                string[] files = Array.ConvertAll(Directory.GetFiles(sourceDir), f => f.Replace("\\/", "\\").Replace('/', '\\'));
                 foreach (string file in files)
                 {
                     if (file.ToLower().EndsWith(".vcproj") || file.ToLower().EndsWith(".vcxproj"))
@@ -929,7 +930,7 @@ namespace Talvavan.BREWMPVsPkg
             */
             if (Directory.Exists(srcLocation))
             {
-                string[] files = Directory.GetFiles(srcLocation);
+                string[] files = Array.ConvertAll(Directory.GetFiles(srcLocation), f => f.Replace("\\/", "\\").Replace('/', '\\'));
                 foreach (string file in files)
                 {
                     string lowerCase = file.ToLower();
@@ -1087,7 +1088,7 @@ namespace Talvavan.BREWMPVsPkg
                                 {
                                     if (File.Exists(file))
                                     {
-                                        resFilter.AddFile(file);
+                                        try { resFilter.AddFile(file); } catch (COMException) { /* already in the project */ }
                                     }
                                 }
                             }
@@ -1567,7 +1568,7 @@ namespace Talvavan.BREWMPVsPkg
 
             if (Directory.Exists(sourceDir))
             {
-                string[] fileNames = Directory.GetFiles(sourceDir);
+                string[] fileNames = Array.ConvertAll(Directory.GetFiles(sourceDir), f => f.Replace("\\/", "\\").Replace('/', '\\'));
 
                 foreach (string file in fileNames)
                 {
@@ -1679,7 +1680,7 @@ namespace Talvavan.BREWMPVsPkg
         private void CopyDirectory(string sSourceDir, string sTargetDir, string excludeList, ref bool overwriteAllFiles, ref bool cancel)
         {
             String[] fileNames = Directory.GetFiles(sSourceDir);
-            String[] subDirs = Directory.GetDirectories(sSourceDir);
+            String[] subDirs = Array.ConvertAll(Directory.GetDirectories(sSourceDir), d => d.Replace("\\/", "\\").Replace('/', '\\'));
             string[] excludeFileTypes = excludeList.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
             /* The directory that we check for .mif files */
@@ -2504,7 +2505,7 @@ namespace Talvavan.BREWMPVsPkg
                 list.Add(fileName);
             }
 
-            string[] dirNames = Directory.GetDirectories(dir);
+            string[] dirNames = Array.ConvertAll(Directory.GetDirectories(dir), d => d.Replace("\\/", "\\").Replace('/', '\\'));
 
             string[] excludeDirs = excludeDirList.Split(new char[] { ';' });
 

@@ -38,9 +38,9 @@ namespace Talvavan.BREWMPVsPkg
                 box.StartPosition = _parentWindow != null ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
                 Icon icon = type == MessageType.Error ? SystemIcons.Error : type == MessageType.Warning ? SystemIcons.Warning : SystemIcons.Information;
                 box.Controls.Add(new PictureBox { Image = icon.ToBitmap(), Location = new Point(12, 12), Size = new Size(32, 32) });
-                Label label = new Label { Text = text, AutoSize = true, MaximumSize = new Size(420, 0), Location = new Point(56, 12) };
-                box.Controls.Add(label);
-                Size textSize = label.PreferredSize;
+                /* the whole text, wrapped at 420 pixels */
+                Size textSize = TextRenderer.MeasureText(text, box.Font, new Size(420, 0), TextFormatFlags.WordBreak);
+                box.Controls.Add(new Label { Text = text, Size = textSize, Location = new Point(56, 12) });
                 int top = Math.Max(44, 12 + textSize.Height) + 12, left = 12;
 
                 /* closing the box answers the last choice (Cancel, No or OK) */

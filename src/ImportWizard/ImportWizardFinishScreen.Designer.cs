@@ -112,6 +112,7 @@ namespace Talvavan.BREWMPVsPkg.ImportWizard
             this.AcceptButton = this.buttonFinish;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
             this.ClientSize = new System.Drawing.Size(488, 320);
             this.ControlBox = false;
             this.Controls.Add(this.buttonFinish);

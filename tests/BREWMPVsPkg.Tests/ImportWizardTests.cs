@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Talvavan.BREWMPVsPkg;
 using Talvavan.BREWMPVsPkg.ImportWizard;
@@ -10,7 +11,8 @@ using Xunit;
 
 namespace BREWMPVsPkg.Tests
 {
-    /// <summary>Job J9: the import wizard opened by cmdidImportBREW from the package the stand-in host started, driven as a user does.</summary>
+    /// <summary>Job J9: the import wizard opened by cmdidImportBREW from the package the stand-in host started, driven as a user does;
+    /// job J10: the command-line import on the stand-in host's Visual Studio.</summary>
     public class ImportWizardTests : IDisposable
     {
         const string Vcproj = "<?xml version=\"1.0\" encoding=\"Windows-1252\"?>\r\n"
@@ -20,7 +22,10 @@ namespace BREWMPVsPkg.Tests
             + "   <Tool Name=\"VCCLCompilerTool\" AdditionalIncludeDirectories=\"$(BREWDIR)\\inc;.\\inc\" PreprocessorDefinitions=\"AEE_SIMULATOR\"/>\r\n"
             + "  </Configuration>\r\n </Configurations>\r\n <Files>\r\n"
             + "  <Filter Name=\"Source Files\" Filter=\"c\"><File RelativePath=\".\\hello.c\"/></Filter>\r\n"
+            + "  <Filter Name=\"Resource Files\" Filter=\"mfx\"><File RelativePath=\".\\hello.mfx\"/></Filter>\r\n"
             + " </Files>\r\n <Globals/>\r\n</VisualStudioProject>\r\n";
+
+        const string Mfx = "<?xml version=\"1.0\"?>\n<MIF>\n  <Applet appletid=\"0x0102A0B1\" name=\"hello\"/>\n</MIF>\n";
 
         readonly TempFolder _dir = new TempFolder();
         readonly VisualStudioHost _host;
@@ -90,7 +95,8 @@ namespace BREWMPVsPkg.Tests
         {
             _dir.Write("brew/hello/hello.vcproj", Vcproj);
             _dir.Write("brew/hello/hello.c", "#include \"AEEAppGen.h\"\n");
-            _dir.Write("brew/hello/hello.mfx", "<?xml version=\"1.0\"?>\n<MIF>\n  <Applet appletid=\"0x0102A0B1\" name=\"hello\"/>\n</MIF>\n");
+            _dir.Write("brew/hello/hello.mfx", Mfx);
+            _dir.Write("brew/hello/Debug/hello.obj", "");
             _dir.Write("brew/hello/hello.brx", "<Resources>\n  <String id=\"1001\" text=\"Hello\"/>\n</Resources>\n");
 
             Assert.True(ImportFromWizard(Win("brew/hello"), Win("work")));
@@ -100,9 +106,10 @@ namespace BREWMPVsPkg.Tests
             Assert.Contains("\"hello\", \"hello\\hello.vcxproj\"", Read("work/hello.sln"));
             Assert.Contains("<Keyword>Brew MP 1.0 App</Keyword>", project);
             Assert.Contains("\"$(BREWMP_PLATFORM)\\inc\";", project);
-            Assert.Contains("hello.cif", project);
+            Assert.Single(Regex.Matches(project, @"hello\.cif"));
+            Assert.Single(Regex.Matches(project, @"hello\.car"));
             Assert.Contains("appletid = 0x0102A0B1", Read("work/hello/hello.cif"));
-            Assert.True(File.Exists(Posix("work/hello/hello.car")));
+            Assert.False(Directory.Exists(Posix("work/hello/Debug")), "build output is not copied");
             Assert.True(File.Exists(Posix("work/hello/Backup/hello.mfx")) && File.Exists(Posix("work/hello/Backup/hello.brx")));
             Assert.False(File.Exists(Posix("work/hello/hello.mfx")));
             Assert.Equal(new[] { "hello.mfx", "hello.brx" }, _backedUp);
@@ -112,10 +119,28 @@ namespace BREWMPVsPkg.Tests
         }
 
         [Fact]
+        public void TheCommandLineImportMakesANewSolutionOnTheHostsVisualStudio()
+        {
+            _dir.Write("brew/hello/hello.vcproj", Vcproj);
+            _dir.Write("brew/hello/hello.c", "#include \"AEEAppGen.h\"\n");
+            _dir.Write("brew/hello/hello.mfx", Mfx);
+
+            Assert.Equal(0, _host.ImportCommandLine(new[] { "-source", Win("brew/hello"), "-target", Win("work"), "-platform", "1.0.4" }));
+
+            Assert.Contains("\"hello\", \"hello\\hello.vcxproj\"", Read("work/hello.sln"));
+            string project = Read("work/hello/hello.vcxproj");
+            Assert.Contains("<Keyword>Brew MP 1.0 App</Keyword>", project);
+            Assert.Contains("hello.cif", project);
+            Assert.Contains("appletid = 0x0102A0B1", Read("work/hello/hello.cif"));
+            Assert.Equal(new[] { "Quit" }, _host.Vs.Calls);
+        }
+
+        [Fact]
         public void AMakefileFolderBecomesAMakefileProjectFromTheTemplateAfterAWarning()
         {
-            _dir.Write("brew/hello/hello.mak", "hello.o: hello.c\n");
+            _dir.Write("brew/hello/makefile", "hello.o: hello.c\n");
             _dir.Write("brew/hello/hello.c", "int main(void) { return 0; }\n");
+            _dir.Write("brew/hello/hello.mfx", Mfx);
 
             Assert.True(ImportFromWizard(Win("brew/hello"), null)); // also use source directory as target
 
@@ -125,6 +150,8 @@ namespace BREWMPVsPkg.Tests
             Assert.Contains("<NMakeBuildCommandLine>cs-make.exe V=Win32_Debug</NMakeBuildCommandLine>", project);
             Assert.Contains("<NMakeIncludeSearchPath>\"$(BREWMP_PLATFORM)\\inc\";", project);
             Assert.Contains("<ClCompile Include=\"hello.c\" />", project);
+            Assert.Single(Regex.Matches(project, @"hello\.cif"));
+            Assert.Equal("hello.o: hello.c\n", Read("brew/hello/hello.mak"));
             Assert.Contains("\"hello\", \"hello.vcxproj\"", Read("brew/hello/hello.sln"));
         }
 
