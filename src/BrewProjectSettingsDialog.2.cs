@@ -760,7 +760,7 @@ namespace Talvavan.BREWMPVsPkg
                         selectedPath = selectedPath.Substring(0, (selectedPath.Length - 1));
 
                     if (selectedDirectory.Contains(@"\"))
-                        selectedDirectory = selectedDirectory.Substring(dlg.SelectedPath.LastIndexOf(@"\") + 1);
+                        selectedDirectory = selectedDirectory.Substring(selectedPath.LastIndexOf(@"\") + 1);
                    
                     if (!IsUniqueName(selectedDirectory, node))
                     {

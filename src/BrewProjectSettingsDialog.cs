@@ -1097,7 +1097,7 @@ namespace Talvavan.BREWMPVsPkg
 			if (_packageSettingsChanged)
 			{
 				DialogResult result =
-					MessageBox.Show(BrewProjectCommon.GetVSWindow(_buildHandler.DTE), Resources.SavePackagePropertiesFor + _vcProject.Name + "?", Resources.BrewMPProperties, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
+					MessageBox.Show(BrewProjectCommon.GetVSWindow(_buildHandler.DTE), string.Format(Resources.SavePackagePropertiesFor, _vcProject.Name), Resources.BrewMPProperties, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
 			
 				// If hit cancel, then return to old project
 				if (result == DialogResult.Cancel)

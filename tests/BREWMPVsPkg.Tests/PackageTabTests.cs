@@ -83,7 +83,7 @@ namespace BREWMPVsPkg.Tests
             _nested[typeof(T)] = form => { drive((T)form); Get<Button>(form, okButton).PerformClick(); };
         }
 
-        /// <summary>A file or folder dialog (Mono's own) answered with these Windows-form paths</summary>
+        /// <summary>A file or folder dialog (Mono's own) answered with these Windows-form paths; the folder dialog hands its folder back in POSIX form, as Mono's does</summary>
         private void OnFileDialogs(params string[] paths)
         {
             Type dialogForm = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic);
@@ -92,7 +92,7 @@ namespace BREWMPVsPkg.Tests
                 CommonDialog dialog = Get<CommonDialog>(form, "owner");
                 if (dialog is FolderBrowserDialog)
                 {
-                    Set(dialog, "selectedPath", paths[0]);
+                    Set(dialog, "selectedPath", paths[0].Replace('\\', '/'));
                     form.DialogResult = DialogResult.OK;
                 }
                 else
