@@ -135,7 +135,7 @@ namespace Talvavan.BREWMPVsPkg
             Write(string.Format(Resources.SuccessfullyInstalledFilesFor, TargetName));
 
             BrewRunSlnSettings run = new BrewSolutionSettings(DTE.Solution).RunSettings;
-            uint classID = GetClassID(vcProject, run.ActiveRunSetting, run.CustomID);
+            uint classID = GetClassID(vcProject, run.ActiveRunSetting, run.AppletID, run.CustomID);
             if (classID != 0)
             {
                 Write(string.Format(Resources.StartingApp, classID));
@@ -165,7 +165,7 @@ namespace Talvavan.BREWMPVsPkg
                         run.LargeBlockSize, run.SmallBlockSize, run.HeapMemoryFree, run.HeapFilePath) });
             if (run.RunMonkeyTest)
             {
-                uint monkeyID = GetClassID(vcProject, run.ActiveMonkeySetting, run.MonkeyCustomID);
+                uint monkeyID = GetClassID(vcProject, run.ActiveMonkeySetting, run.MonkeyAppletID, run.MonkeyCustomID);
                 int seconds = run.MonkeyDuration * new int[] { 1, 60, 3600 }[(int)run.MonkeyDurationUnits];
                 handlers.Add(new MonkeyTestHandler(this, TargetName, monkeyID == 0, monkeyID.ToString(), seconds, monkeyID != 0, processID));
             }
@@ -201,13 +201,14 @@ namespace Talvavan.BREWMPVsPkg
             BrewRunSlnSettings run = new BrewSolutionSettings(DTE.Solution).RunSettings;
             Write(Resources.StartingBrewDebugger);
             GDBEngineLauncher.Launch(DTE, TargetName, buildDir + "\\" + vcProject.Name + ".elf",
-                GetClassID(vcProject, run.ActiveRunSetting, run.CustomID).ToString(), run.ElfSearchPaths);
+                GetClassID(vcProject, run.ActiveRunSetting, run.AppletID, run.CustomID).ToString(), run.ElfSearchPaths);
         }
 
         /// <summary>
-        /// The class id a Run setting names: the project's applet (from its .cif, .bid and headers), a custom id, or none (0)
+        /// The class id a Run setting names: the applet chosen in the Run tab (an id, or a name from the solution's files),
+        /// else the project's applet (from its .cif, .bid and headers); a custom id; or none (0)
         /// </summary>
-        private static uint GetClassID(VCProject vcProject, RunSetting setting, string customID)
+        private uint GetClassID(VCProject vcProject, RunSetting setting, string appletID, string customID)
         {
             uint classID = 0;
             if (setting == RunSetting.RunCustomID)
@@ -216,12 +217,46 @@ namespace Talvavan.BREWMPVsPkg
             }
             else if (setting == RunSetting.RunApplet)
             {
+                if (!BrewProjectCommon.GetNumericValue(appletID, out classID) && !string.IsNullOrEmpty(appletID))
+                    classID = GetAppletValue(appletID);
+                if (classID != 0)
+                    return classID;
                 ArrayList files = new ArrayList();
                 foreach (VCFile file in (IVCCollection)vcProject.Files)
                     files.Add(file.FullPath);
                 classID = BrewProjectCommon.GetStartupClassID(files, vcProject.ProjectDirectory, new ArrayList());
             }
             return classID;
+        }
+
+        /// <summary>
+        /// The value of an applet name of the Run tab's list (BrewProjectCommon.GetSolutionAppletIDs): defined in a .bid or .cif
+        /// of the solution's Brew MP projects, or in a file a .cif includes; 0 if none defines it
+        /// </summary>
+        private uint GetAppletValue(string name)
+        {
+            uint classID;
+            foreach (Project project in DTE.Solution.Projects)
+            {
+                if (!BrewProjectCommon.IsBrewMPProject(project))
+                    continue;
+                VCProject vcProject = (VCProject)project.Object;
+                foreach (VCFile file in (IVCCollection)vcProject.Files)
+                {
+                    ArrayList sources = new ArrayList();
+                    sources.Add(file.FullPath);
+                    if (file.Extension.ToLower() == ".cif")
+                        sources.AddRange(BrewProjectCommon.GetIncludeFiles(file.FullPath, vcProject.ProjectDirectory, new ArrayList()));
+                    else if (file.Extension.ToLower() != ".bid")
+                        continue;
+                    foreach (string source in sources)
+                    {
+                        if (BrewProjectCommon.GetNumericValue(BrewProjectCommon.GetSymbolValue(source, name), out classID))
+                            return classID;
+                    }
+                }
+            }
+            return 0;
         }
 
         /// <summary>The startup project, when there is one and a target is selected</summary>

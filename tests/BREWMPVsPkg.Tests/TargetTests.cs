@@ -75,9 +75,12 @@ namespace BREWMPVsPkg.Tests
         }
 
         [Fact]
-        public void J11_RunOnASimulatorInstallsAndStartsTheAppletThenCpuStressAndMonkeyTest()
+        public void J11_RunOnASimulatorInstallsAndStartsTheChosenAppletThenCpuStressAndMonkeyTest()
         {
-            WriteRunSettings("RunStressCPU=True", "CpuPercentage=75", "RunMonkeyTest=True", "MonkeyDuration=2");
+            // applets of the Run tab's list: world's by its id, and one by its name, defined in world.cif
+            _dir.Write("sample/world/world.cif", "Applet {\n   appletid = 0x0102A0B2,\n   name = \"world\",\n}\n" +
+                "AEECLSID_WORLD2 = 0x0102A0B3;\nApplet {\n   appletid = AEECLSID_WORLD2,\n   name = \"world2\",\n}\n");
+            WriteRunSettings("AppletID=0x0102A0B2", "RunStressCPU=True", "CpuPercentage=75", "RunMonkeyTest=True", "MonkeyAppletID=AEECLSID_WORLD2", "MonkeyDuration=2");
             Assert.Contains(Sim, (string[])_host.Exec("cmdidTargetTypeFilterHandler"));
             _host.Exec("comboIdBrewTargetType", Sim);
             Assert.Equal(new[] { "sim 1" }, (string[])_host.Exec("cmdidTargetFilterHandler"));
@@ -85,8 +88,8 @@ namespace BREWMPVsPkg.Tests
             _host.Exec("cmdidRun");
 
             Assert.True(File.Exists(Path.Combine(Target(Sim, "sim 1"), "UserMods/hello/hello.dll")));
-            // the applet; stresscpu (0x10757A8) at 75 %; monkeytest (0x10757AB): not random, hello, 2 minutes, started by it
-            Assert.Equal(HelloID + " \n" + 0x10757A8 + " 75\n" + 0x10757AB + " 0 " + HelloID + " 120 1\n", Running(Sim, "sim 1"));
+            // the applet; stresscpu (0x10757A8) at 75 %; monkeytest (0x10757AB): not random, world2, 2 minutes, started by it
+            Assert.Equal(0x0102A0B2 + " \n" + 0x10757A8 + " 75\n" + 0x10757AB + " 0 " + 0x0102A0B3 + " 120 1\n", Running(Sim, "sim 1"));
             Assert.Contains("Stress CPU ready", _host.Vs.Pane.Text);
             Assert.Contains("Monkey Test ready", _host.Vs.Pane.Text);
         }
