@@ -311,7 +311,7 @@ namespace Talvavan.BREWMPVsPkg
         {
             string sDefinedValue = "";
 
-            if (File.Exists(sFilePath))
+            if (File.Exists(sFilePath) && sSymbolicName != "")
             {
                 // Any preprocess directive can be defined in brew build system 
                 // using #define or <sSymbolicName> = <value>;
@@ -326,8 +326,8 @@ namespace Talvavan.BREWMPVsPkg
                 {
                     sFileContent = GetStringWithoutComments(sFileContent, "");
                 }
-                Regex regXDefine = new Regex(@"(#define)[^\S\n]+(" + sSymbolicName + @")[^\S\n]+(.*?)(\n)", RegexOptions.Compiled);
-                Regex regXVariable = new Regex(@"(" + sSymbolicName + @")(\s*?)=(\s*?)(.*?)(;|\n)", RegexOptions.Compiled);
+                Regex regXDefine = new Regex(@"(#define)[^\S\n]+(" + Regex.Escape(sSymbolicName) + @")[^\S\n]+(.*?)(\n)", RegexOptions.Compiled);
+                Regex regXVariable = new Regex(@"\b(" + Regex.Escape(sSymbolicName) + @")(\s*?)=(\s*?)(.*?)(;|\n)", RegexOptions.Compiled);
 
                 Match matchDefine = regXDefine.Match(sFileContent);
                 Match matchVariable;
@@ -335,7 +335,7 @@ namespace Talvavan.BREWMPVsPkg
                 if (matchDefine.Success)
                 {
                     //Replace LHS string and get value to check
-                    Regex regXReplaceLHS = new Regex(@"(#define)[^\S\n]+(" + sSymbolicName + @")[^\S\n]+", RegexOptions.Compiled);
+                    Regex regXReplaceLHS = new Regex(@"(#define)[^\S\n]+(" + Regex.Escape(sSymbolicName) + @")[^\S\n]+", RegexOptions.Compiled);
                     sDefinedValue = matchDefine.Value;
                     Match matchLHS = regXReplaceLHS.Match(sDefinedValue);
                     sDefinedValue = sDefinedValue.Replace(matchLHS.Value, "").Trim();
@@ -346,7 +346,7 @@ namespace Talvavan.BREWMPVsPkg
                     if (matchVariable.Success)
                     {
                         //Replace LHS string and get value to check
-                        Regex regXReplaceLHS = new Regex(@"(" + sSymbolicName + @")(\s*?)=(\s*?)", RegexOptions.Compiled);
+                        Regex regXReplaceLHS = new Regex(@"(" + Regex.Escape(sSymbolicName) + @")(\s*?)=(\s*?)", RegexOptions.Compiled);
                         sDefinedValue = matchVariable.Value;
                         Match matchLHS = regXReplaceLHS.Match(sDefinedValue);
                         sDefinedValue = sDefinedValue.Replace(matchLHS.Value, "").Trim();
@@ -424,7 +424,7 @@ namespace Talvavan.BREWMPVsPkg
                 //Defining regex to handle this type of comments /* ............... */ for c file
                 if (sRetString.Contains(@"/*"))
                 {
-                    Regex regXCppMultiLineComment = new Regex(sCPPMultineLineCommentStart + @"([^(" + sCPPMultineLineCommentEnd + @")]*?)" + sCPPMultineLineCommentEnd, RegexOptions.Compiled);
+                    Regex regXCppMultiLineComment = new Regex(sCPPMultineLineCommentStart + @"([\s\S]*?)" + sCPPMultineLineCommentEnd, RegexOptions.Compiled);
 
                     // Remove commented sections
                     sRetString = regXCppMultiLineComment.Replace(sRetString, "");
@@ -700,7 +700,7 @@ namespace Talvavan.BREWMPVsPkg
                 //search in each Bid
                 foreach (string sFileName in files)
                 {
-                    if (sFileName.ToLower().EndsWith(".bid"))
+                    if (sFileName.ToLower().EndsWith(".bid") && File.Exists(sFileName))
                     {
                         string sFileContent = File.ReadAllText(sFileName);
                         if (sFileContent.Contains("#define"))

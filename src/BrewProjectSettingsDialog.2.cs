@@ -34,6 +34,7 @@ namespace Talvavan.BREWMPVsPkg
                         _bmpProjSettings.PackageSettings.InstallLocation = dlg.InstallLocation;
                         this._packageSettingsChanged = true;
                     }
+                    dlg.Dispose();
                 }
 
             }
@@ -118,7 +119,7 @@ namespace Talvavan.BREWMPVsPkg
                     List<BrewPackageItem> itemsToRemove = new List<BrewPackageItem>();
                     foreach (BrewPackageItem item in pkgList)
                     {
-                        if (item.DestinationPath.ToLower().StartsWith(GetNodePath(node).ToLower()))
+                        if (item.DestinationPath.ToLower().StartsWith(GetNodePath(node).ToLower() + "\\"))
                             itemsToRemove.Add(item);
                     }
 
@@ -677,7 +678,7 @@ namespace Talvavan.BREWMPVsPkg
                     foreach (BrewPackageItem item in pkgList)
                     {
                         string itemDirectory = item.DestinationPath.Substring(0, Math.Max(0, item.DestinationPath.LastIndexOf('\\')));
-                        if (itemDirectory.ToLower().StartsWith(GetNodePath(node).ToLower()))
+                        if ((itemDirectory + "\\").ToLower().StartsWith(GetNodePath(node).ToLower() + "\\"))
                             itemsToRemove.Add(item);
                     }
 
@@ -723,7 +724,7 @@ namespace Talvavan.BREWMPVsPkg
 
             if (result == DialogResult.OK)
             {
-                BrewProjectSettings originalSettings = _bmpProjSettings;
+                List<BrewPackageItem> originalItems = new List<BrewPackageItem>(_bmpProjSettings.PackageSettings.ActivePackage.PackageItems);
 
                 try
                 {
@@ -831,7 +832,7 @@ namespace Talvavan.BREWMPVsPkg
                 }
                 catch (PathTooLongException ex)
                 {
-                    _bmpProjSettings = originalSettings;
+                    _bmpProjSettings.PackageSettings.ActivePackage.PackageItems = originalItems;
                     System.Windows.Forms.MessageBox.Show(BrewProjectCommon.GetVSWindow(this._buildHandler.DTE), ex.Message + "\n", Resources.SystemIOPathTooLongException);
 					this.InitializePackageDialog();	
                     
@@ -923,6 +924,7 @@ namespace Talvavan.BREWMPVsPkg
                 this._bmpSlnSettings.PackageSettings.IncrementalInstallation = advPkgDialog.IncrementalInstall;
                 _packageSlnSettingsChanged = true;
             }
+            advPkgDialog.Dispose();
 
         }
 

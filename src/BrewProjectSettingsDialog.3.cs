@@ -189,6 +189,7 @@ namespace Talvavan.BREWMPVsPkg
                     this.textBoxElfFilePaths.Text = newText;
                 }
             }
+            multiPathDialog.Dispose();
         }
 
         protected override void Dispose(bool disposing)

@@ -80,7 +80,7 @@ namespace Talvavan.BREWMPVsPkg
             checkBoxStressFile.Checked = _bmpSlnSettings.RunSettings.RunStressFile;
             textBoxMaxFree.Text = _bmpSlnSettings.RunSettings.MaximumFree.ToString();
             checkBoxFileCleanup.Checked = _bmpSlnSettings.RunSettings.CleanupOnStartup;
-            textBoxSimDiskSpace.Text = _bmpSlnSettings.RunSettings.SimulatorFileSize.ToString();
+            textBoxSimDiskSpace.Text = _bmpSlnSettings.RunSettings.SimulatorFileSize.ToString(System.Globalization.CultureInfo.InvariantCulture);
             if (checkBoxStressFile.Checked) {
                 treeViewStressApps.Nodes[1].StateImageIndex = 1;
             }
@@ -473,7 +473,7 @@ namespace Talvavan.BREWMPVsPkg
         private void textBoxSimDiskSpace_TextChanged(object sender, EventArgs e)
         {
             float simSpace = _bmpSlnSettings.RunSettings.SimulatorFileSize;
-            if (float.TryParse(textBoxSimDiskSpace.Text, out simSpace))
+            if (float.TryParse(textBoxSimDiskSpace.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out simSpace))
             {
                 _bmpSlnSettings.RunSettings.SimulatorFileSize = simSpace;
                 _runSettingsChanged = true;

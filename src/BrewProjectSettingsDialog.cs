@@ -300,6 +300,7 @@ namespace Talvavan.BREWMPVsPkg
 			
 			// Scroll up to the root node
 			treeView1.TopNode = treeView1.Nodes[0];
+			UpdateFileInfoText();
 		}
 
 		//-----------------------------------------------------------------------------
@@ -759,8 +760,8 @@ namespace Talvavan.BREWMPVsPkg
 			_packageSlnSettingsChanged = false;
 
 			// Reload package files from xml
-			_bmpProjSettings = new BrewProjectSettings(_vcProject);
-			_bmpSlnSettings = new BrewSolutionSettings(project.DTE.Solution);
+			_bmpProjSettings.PackageSettings = new BrewProjectSettings(_vcProject).PackageSettings;
+			_bmpSlnSettings.PackageSettings = new BrewSolutionSettings(project.DTE.Solution).PackageSettings;
 
 			InitializePkgListBox();
 

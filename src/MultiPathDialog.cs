@@ -154,6 +154,7 @@ namespace Talvavan.BREWMPVsPkg
                         AddPath(GetBrowsedPath(file));
                     }
                 }
+                dlg.Dispose();
             }
             else
             {
@@ -164,6 +165,7 @@ namespace Talvavan.BREWMPVsPkg
                 {
                     AddPath(GetBrowsedPath(dlg.SelectedPath));
                 }
+                dlg.Dispose();
             }
         }
     }

@@ -73,6 +73,7 @@ namespace BREWMPVsPkg.Tests
 
         // The cif gives the applet id, or names a symbol defined in the cif or in an included header
         // (found through a project-relative or a $(VAR) include folder); bid files are read only without a cif.
+        // A cif without an applet id gives none.
         [Theory]
         [InlineData("Applet { appletid = 0x01020304, }", 0x01020304u)]
         [InlineData("#define AEECLSID_C 0x01020305\nApplet { appletid = AEECLSID_C, }", 0x01020305u)]
@@ -80,6 +81,7 @@ namespace BREWMPVsPkg.Tests
         [InlineData("#include \"sdk.h\"\nApplet { appletid = AEECLSID_S, }", 0x01020307u)]
         [InlineData(null, 0x01020308u)]
         [InlineData("Applet { appletid = AEECLSID_B, }", 0u)]
+        [InlineData("Class {\n  classid = 0x01020309,\n}\n", 0u)]
         public void FindsTheStartupClassId(string cifContent, uint expected)
         {
             using (TempFolder dir = new TempFolder())

@@ -285,18 +285,22 @@ namespace BREWMPVsPkg.Tests
         }
 
         [Fact]
-        public void RemovingAFolderRemovesTheItemsInIt()
+        public void RemovingAFolderRemovesTheItemsInItAndNotThoseOfAFolderNamedLikeIt()
         {
             _dir.Write("hello/res/a.txt", "a");
             _dir.Write("hello/res/sub/b.txt", "b");
+            _dir.Write("hello/resources/c.txt", "c");
             WithPackageTab(dlg =>
             {
-                Select(dlg, "hello");
-                OnFileDialogs(_dir.Win + "\\hello\\res");
-                Click(dlg, "addFolderToolStripMenuItem_Click");
+                foreach (string folder in new[] { "res", "resources" })
+                {
+                    Select(dlg, "hello");
+                    OnFileDialogs(_dir.Win + "\\hello\\" + folder);
+                    Click(dlg, "addFolderToolStripMenuItem_Click");
+                }
                 Select(dlg, "hello\\res");
                 Click(dlg, "toolStripButtonRemove_Click");
-                Assert.Equal(new[] { @"hello\hello.bar", @"hello\hello.dll", @"hello\hello.mif", @"hello\hello.mod" },
+                Assert.Equal(new[] { @"hello\hello.bar", @"hello\hello.dll", @"hello\hello.mif", @"hello\hello.mod", @"hello\resources\c.txt" },
                     ActiveItems(dlg).Select(i => i.DestinationPath).OrderBy(d => d));
             });
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -258,6 +259,44 @@ namespace BREWMPVsPkg.Tests
             Assert.Contains("-" + Resources.CustomBuildDir, warning);
             Assert.DoesNotContain("-" + Resources.Clean, warning);
             Assert.False(File.Exists(ProjectSettingsFile));
+        }
+
+        [Fact]
+        public void DiscardingThePackageChangesKeepsTheBuildTabsChanges()
+        {
+            OpenAndOk(form =>
+            {
+                Get<RadioButton>(form, "radioBtnArmOverride").Checked = true;
+                Get<ComboBox>(form, "comboBoxARMCompiler").SelectedItem = "RVCT 2.2";
+                ShowTab(form, "BrewMPTabCtrl", "PackageTab");
+                Get<Button>(form, "buttonDiscardPkg").PerformClick();
+            });
+
+            Assert.Equal(ARMBuildChoice.ProjectSpecific, Build.ActiveBuildChoice);
+            Assert.Equal(ARMCompiler.RVCT22, Build.ArmCompiler);
+        }
+
+        [Fact]
+        public void SimulatorFileSizeIsTypedWithAPointWhateverTheCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                OpenAndOk(form =>
+                {
+                    ShowTab(form, "BrewMPTabCtrl", "RunTab");
+                    ShowStressPage(form, "Stress Filesystem");
+                    Get<CheckBox>(form, "checkBoxStressFile").Checked = true;
+                    Type(form, "textBoxSimDiskSpace", "2.5");
+                });
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+
+            Assert.Equal(2.5f, Run.SimulatorFileSize);
         }
 
         [Theory]
