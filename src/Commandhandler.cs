@@ -127,7 +127,10 @@ namespace Talvavan.BREWMPVsPkg
             if(buildOnlyStartupDependencies == true)
             {
                 //  If we are only building start up dependencies, get the start up project and store it first
-                EnvDTE.Project startupProject   = (Project) GetStartupProject().Object;
+                VCProject startupVCProject      = GetStartupProject();
+                if (startupVCProject == null)
+                    return projects;    //  no startup project: nothing to build
+                EnvDTE.Project startupProject   = (Project) startupVCProject.Object;
                 Project currentProject          = startupProject;
                 projects.Add(currentProject);
 
@@ -695,11 +698,12 @@ namespace Talvavan.BREWMPVsPkg
             Result retval   = Result.Success;
             string fileName = Resources.EmptyPath;
             outputText      = "";
+            Process process = null;
 
             try
             {
                 fileName = ConfigReader.GetValue("targetMgr");
-                Process process            = new Process();
+                process                    = new Process();
                 process.StartInfo.FileName = fileName;
                 process.StartInfo.Arguments= arguments;
                 process.StartInfo.WorkingDirectory = workingDirectory;
@@ -725,24 +729,23 @@ namespace Talvavan.BREWMPVsPkg
                 
                 if (waitForExit == true)
                 {
+                    //  read both pipes while it runs: a full pipe would keep it from exiting
+                    System.Threading.Tasks.Task<string> errorText = process.StandardError.ReadToEndAsync();
+                    string standardOutput = (ignoreOutput == false) ? process.StandardOutput.ReadToEnd() : "";
                     process.WaitForExit();
 
                     if (process.ExitCode != 0)
                     {
-                        StreamReader reader = process.StandardError;
-
-                        outputText += reader.ReadToEnd();
+                        outputText += errorText.Result;
                         retval = Result.Failure;
                     }
                     else if (ignoreOutput == false)
                     {
-                        StreamReader reader = process.StandardOutput;
-
-                        outputText += reader.ReadToEnd();
+                        outputText += standardOutput;
                     }
                 }
             }
-            catch (NullReferenceException)
+            catch (ArgumentOutOfRangeException)
             {
                 string msg = Resources.E_UnableToFindTargetMgr + fileName;
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
@@ -759,6 +762,11 @@ namespace Talvavan.BREWMPVsPkg
             {
                 outputText += e.Message;
                 retval = Result.Failure;
+            }
+            finally
+            {
+                if (process != null && waitForExit == true)    //  one not waited for keeps its pipes open
+                    process.Dispose();
             }
 
             return retval;

@@ -35,24 +35,32 @@ namespace Talvavan.BREWMPVsPkg
             XmlDocument xml = new XmlDocument();
             xml.XmlResolver = null;
             StreamReader sr = new StreamReader(_configFilePath);
-            xml.Load(sr);
+            try
+            {
+                xml.Load(sr);
+            }
+            finally
+            {
+                sr.Close();
+            }
             XmlNode rootNode = xml.ChildNodes[1];
             XmlNode resNode = rootNode.FirstChild;
             XmlNodeList nodeList = resNode.ChildNodes;
             foreach (XmlNode node in nodeList)
             {
+                if (node.NodeType != XmlNodeType.Element)
+                    continue;   // comments and the like carry no entry
                 string key = node.Attributes.Item(0).Value;
                 string value = node.Attributes.Item(1).Value;
                 _collection.Add(key, value);
             }
-            sr.Close();
         }
         public string GetValue(string key)
         {
             string value = "";
             try
             {
-                value = _collection.GetValues(key)[0];
+                value = (_collection.GetValues(key) ?? throw new ArgumentOutOfRangeException(key))[0];
                 if (value.Replace("$(", "") != value)
                 {
                     string envVar = value.Substring(value.IndexOf("$(", _stringComparison) + 2);

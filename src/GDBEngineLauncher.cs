@@ -34,7 +34,7 @@ namespace Talvavan.BREWMPVsPkg
             }
             else
             {
-                IVsDebugger dbg1 = sp.GetService(typeof(IVsDebugger)) as IVsDebugger;
+                IVsDebugger dbg1 = sp.GetService(typeof(SVsShellDebugger)) as IVsDebugger;
                 if (dbg1 != null)
                 {
                     Launch(dbg1, filePath, options.ToString(), searchPaths);
@@ -96,7 +96,10 @@ namespace Talvavan.BREWMPVsPkg
             finally
             {
                 if (pInfo != IntPtr.Zero)
+                {
+                    Marshal.DestroyStructure(pInfo, typeof(VsDebugTargetInfo));   // the strings StructureToPtr copied
                     Marshal.FreeCoTaskMem(pInfo);
+                }
             }
         }
 
@@ -137,6 +140,11 @@ namespace Talvavan.BREWMPVsPkg
 
                 options = options2.ToString();				
             }
+            else if (symbolSearchPaths.Length > 0)
+            {
+                // no symbol path from VS debugger: append the search paths alone
+                options = new StringBuilder(options).AppendLine("SOLIBPATH=" + symbolSearchPaths).ToString();
+            }
 
             VsDebugTargetInfo2 info = new VsDebugTargetInfo2();
             info.cbSize = (uint)Marshal.SizeOf(info);
@@ -170,7 +178,10 @@ namespace Talvavan.BREWMPVsPkg
             finally
             {
                 if (pInfo != IntPtr.Zero)
+                {
+                    Marshal.DestroyStructure(pInfo, typeof(VsDebugTargetInfo2));   // the strings StructureToPtr copied
                     Marshal.FreeCoTaskMem(pInfo);
+                }
             }
         }
     }

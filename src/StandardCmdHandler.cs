@@ -30,7 +30,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindSDKMgr + path,
@@ -53,7 +53,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindResMgr + path, 
@@ -76,7 +76,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindSimulator + path,
@@ -99,7 +99,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindSimulator + path,
@@ -122,7 +122,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindTargetMgr + path,
@@ -145,7 +145,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindLoader + path,
@@ -168,7 +168,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindLogger + path,
@@ -192,7 +192,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindPluginHelp + path,
@@ -216,7 +216,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindResReference+ path,
@@ -238,7 +238,7 @@ namespace Talvavan.BREWMPVsPkg
             {
                 APIDir = ConfigReader.GetValue("docDir");
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindDocDir + APIDir,
@@ -251,9 +251,9 @@ namespace Talvavan.BREWMPVsPkg
 
 
             string[] selectedWord = new string[0];
-            if (DTE.ActiveDocument != null)
+            TextSelection selectionObject = DTE.ActiveDocument == null ? null : DTE.ActiveDocument.Selection as TextSelection;
+            if (selectionObject != null)    // a text document (a designer's selection is no text)
             {
-                TextSelection selectionObject = (TextSelection)DTE.ActiveDocument.Selection;
                 EditPoint selectedPoint1 = selectionObject.ActivePoint.CreateEditPoint(); 
                 string curSelWord = "";
                 if (selectionObject.Text.Length > 0)
@@ -281,7 +281,7 @@ namespace Talvavan.BREWMPVsPkg
                     proc.StartInfo = new ProcessStartInfo(path);
                     proc.Start();
                 }
-                catch (NullReferenceException)
+                catch (Exception)
                 {
                     MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                         Resources.E_UnableToFindAPIRef + path,
@@ -321,7 +321,7 @@ namespace Talvavan.BREWMPVsPkg
                     proc.StartInfo = new ProcessStartInfo(path);
                     proc.Start();
                 }
-                catch (NullReferenceException)
+                catch (Exception)
                 {
                     MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                         Resources.E_UnableToFindAPIRef + path,
@@ -347,7 +347,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindHomePageLink + path,
@@ -371,7 +371,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindGettingStartedLink + path,
@@ -395,7 +395,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindTechGuidesLink + path,
@@ -420,7 +420,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindForumsLink + path,
@@ -444,7 +444,7 @@ namespace Talvavan.BREWMPVsPkg
                 proc.StartInfo = new ProcessStartInfo(path);
                 proc.Start();
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE),
                     Resources.E_UnableToFindSupportLink + path,

@@ -13,6 +13,7 @@ namespace Talvavan.BREWMPVsPkg
         private bool _retry;
         private int _processID;
         private uint _retryAttempts = 5;
+        private int _readyTimeout = 60000;  // ms the Utility Console has to report a status
         private uint _appletID;
         private string _targetName = "";
         private string _statusXml = "";
@@ -21,6 +22,7 @@ namespace Talvavan.BREWMPVsPkg
         private string _utilityName = "";
         private string _utilityFriendlyName = "";
         private TargetCmdHandler _targetHandler = null;
+        private readonly object _statusLock = new object();
         public StressHandler(
                                 TargetCmdHandler targetCmdHandler,
                                 string targetName,
@@ -85,6 +87,8 @@ namespace Talvavan.BREWMPVsPkg
 
             utilityConsolePath = _targetHandler.ConfigReader.GetValue("UtilityConsole");
 
+            if (_utilityConsole != null)
+                _utilityConsole.Dispose();  // the one a retry replaces
             _utilityConsole = new Process();
 
             _utilityConsole.StartInfo.FileName = utilityConsolePath;
@@ -106,9 +110,12 @@ DataReceivedEventHandler(utilityConsole_ErrorDataReceived);
             {
                 if (!string.IsNullOrEmpty(e.Data))
                 {
-                    _statusXml = e.Data;
+                    lock (_statusLock)  // output and error lines come on their own threads
+                    {
+                        _statusXml = e.Data;
                     
-                    UpdateStatus();
+                        UpdateStatus();
+                    }
                 }
             }
             catch (Exception)
@@ -122,9 +129,12 @@ DataReceivedEventHandler(utilityConsole_ErrorDataReceived);
             {
                 if (!string.IsNullOrEmpty(e.Data))
                 {
-                    _statusXml = e.Data;
+                    lock (_statusLock)  // output and error lines come on their own threads
+                    {
+                        _statusXml = e.Data;
                     
-                    UpdateStatus();
+                        UpdateStatus();
+                    }
                 }
             }
             catch (Exception)
@@ -222,7 +232,7 @@ DataReceivedEventHandler(utilityConsole_ErrorDataReceived);
             }
             catch (NullReferenceException)
             {
-                string errMsg = "Unable to find UtilityConsole tool: " + _utilityConsole.StartInfo.FileName;
+                string errMsg = "Unable to find UtilityConsole tool: " + (_utilityConsole == null ? "" : _utilityConsole.StartInfo.FileName);
                 MessageBox.Show(
                                             errMsg,
                                             Resources.Error,
@@ -266,6 +276,7 @@ DataReceivedEventHandler(utilityConsole_ErrorDataReceived);
                 return;
             }
             
+            Stopwatch waiting = Stopwatch.StartNew();
             while (_isReady == false && _failure == false)
             {
                 try
@@ -285,6 +296,10 @@ DataReceivedEventHandler(utilityConsole_ErrorDataReceived);
                         {
                             _failure = true;
                         }
+                    }
+                    else if (waiting.ElapsedMilliseconds > _readyTimeout)
+                    {
+                        _failure = true;    // still running, but no status line
                     }
                     else
                     {

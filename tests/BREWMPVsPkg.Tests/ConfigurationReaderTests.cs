@@ -36,14 +36,15 @@ namespace BREWMPVsPkg.Tests
             Assert.True(File.Exists(Read("a", ".\\BREWMPVsPkg.dll")));
         }
 
-        // StandardCmdHandler catches NullReferenceException to tell that the config names no tool.
+        // StandardCmdHandler and RunTargetManager catch it to tell that the config names no tool.
         [Fact]
-        public void UnknownKeyThrowsNullReference()
+        public void UnknownKeyThrowsInvalidKey()
         {
             using (TempFolder dir = new TempFolder())
             {
                 string config = dir.Write("c.config", "<?xml version=\"1.0\"?><configuration><appSettings/></configuration>");
-                Assert.Throws<NullReferenceException>(() => new ConfigurationReader(config).GetValue("nokey"));
+                ArgumentOutOfRangeException e = Assert.Throws<ArgumentOutOfRangeException>(() => new ConfigurationReader(config).GetValue("nokey"));
+                Assert.Equal(Resources.E_InvalidKey + "nokey", e.ParamName);
             }
         }
 

@@ -76,7 +76,7 @@ namespace BREWMPVsPkg.Tests
         [InlineData("cmdidTechGuides", "TechnologyGuide", "xdg-open https://platform-sdk.example/devnet/technology_guides.jsp", nameof(Resources.E_UnableToFindTechGuidesLink))]
         [InlineData("cmdidForums", "Forums", "xdg-open https://platform-sdk.example/devnet/forums.jsp", nameof(Resources.E_UnableToFindForumsLink))]
         [InlineData("cmdidDevSupport", "Support", "xdg-open https://platform-sdk.example/devnet/support.jsp", nameof(Resources.E_UnableToFindSupportLink))]
-        public void AToolCommandStartsItsToolOrPageAndWithoutItsConfigKeySaysSo(string command, string key, string started, string unableToFind)
+        public void AToolCommandStartsItsToolOrPageAndWithoutItsConfigKeyOrToolSaysSo(string command, string key, string started, string unableToFind)
         {
             Start().Exec(command);
             Assert.EndsWith(started, Started.Trim());
@@ -89,6 +89,14 @@ namespace BREWMPVsPkg.Tests
                 VisualStudioHost host = Start();
                 host.Exec(command);
                 Assert.Equal(new[] { Resources.Error + ": " + Resources.ResourceManager.GetString(unableToFind) + Resources.EmptyPath }, host.Messages);
+                Assert.False(File.Exists(_log));
+
+                // the key names a tool or page that is not there
+                File.WriteAllLines(config, text.Split('\n').Select(line => line.Contains("key=\"" + key + "\"")
+                    ? "    <add key=\"" + key + "\" value=\"\\nothere\\missing.exe\"/>" : line));
+                host = Start();
+                host.Exec(command);
+                Assert.Equal(new[] { Resources.Error + ": " + Resources.ResourceManager.GetString(unableToFind) + "\\nothere\\missing.exe" }, host.Messages);
                 Assert.False(File.Exists(_log));
             }
             finally

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using Microsoft.VisualStudio.Shell.Interop;
 using Talvavan.BREWMPVsPkg;
@@ -126,6 +128,56 @@ namespace BREWMPVsPkg.Tests
             _host.Exec("cmdidRun");
             Assert.True(File.Exists(Path.Combine(Target(Sim, "sim 1"), "UserMods/hello/hello.dll")));
             Assert.Equal(started, Running(Sim, "sim 1"));
+        }
+
+        [Fact]
+        public void MoreOutputOrErrorThanAPipeHoldsIsReadWhileTheTargetManagerRuns()
+        {
+            string[] targets = Enumerable.Range(1, 3000).Select(i => "sim " + i + " of a long list of simulation targets").ToArray();
+            foreach (string target in targets)
+                Directory.CreateDirectory(Target(Sim, target));
+            _host.Exec("comboIdBrewTargetType", Sim);
+            Task<object> listed = Task.Run(() => _host.Exec("cmdidTargetFilterHandler"));
+            Assert.True(listed.Wait(TimeSpan.FromSeconds(60)));
+            Assert.Equal(targets.Length + 1, ((string[])listed.Result).Length);
+
+            string error = string.Concat(Enumerable.Repeat("device not connected ", 5000));
+            Environment.SetEnvironmentVariable("TARGETMGR_FAIL", error);
+            listed = Task.Run(() => _host.Exec("cmdidTargetFilterHandler"));
+            Assert.True(listed.Wait(TimeSpan.FromSeconds(60)));
+            Assert.Empty((string[])listed.Result);
+            Assert.Contains(error.Trim(), _host.Vs.Pane.Text);
+        }
+
+        [Fact]
+        public void AUtilityConsoleThatNeverReportsAStatusIsGivenUp()
+        {
+            ConfigurationReader config = new ConfigurationReader(Path.Combine(WindowsPathTestFramework.PackageDir, "vsplugin.config"));
+            TargetCmdHandler target = new TargetCmdHandler(_host.Vs.Dte, _host.Vs.Pane, config) { TargetType = Sim, TargetName = "sim 1" };
+            StressHandler handler = new StressHandler(target, "sim 1", 1, "stresscpu", "Stress CPU", 0x10757A8);
+            handler.CreateUtilityConsoleProcess();
+            handler.UtilityConsole.StartInfo.FileName = "sleep";    // runs on, prints nothing
+            handler.UtilityConsole.StartInfo.Arguments = "600";
+            typeof(StressHandler).GetField("_readyTimeout", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(handler, 2000);
+            Task waited = Task.Run(() => handler.StartAndWaitForReady());
+            try
+            {
+                Assert.True(waited.Wait(TimeSpan.FromSeconds(30)));
+            }
+            finally
+            {
+                handler.UtilityConsole.Kill();
+            }
+            Assert.Contains("Unable to get status of Stress CPU", _host.Vs.Pane.Text);
+        }
+
+        [Fact]
+        public void WithoutAStartupProjectNoProjectIsInTheStartupBuildOrder()
+        {
+            _host.Vs.OpenSolution(_dir.Write("empty/empty.sln", "Microsoft Visual Studio Solution File, Format Version 11.00\n# Visual Studio 2010\nGlobal\nEndGlobal\n"));
+            Assert.Empty(new TargetCmdHandler(_host.Vs.Dte, _host.Vs.Pane, null).GetProjectBuildOrder(true));
+            Assert.Equal(new[] { Resources.E_NoStartupProject + ": " + Resources.ChooseStartupProject + Environment.NewLine + Resources.HowToSetStartupProject },
+                _host.Messages);
         }
 
         [Fact]
