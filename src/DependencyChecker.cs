@@ -168,14 +168,11 @@ namespace Talvavan.BREWMPVsPkg
                             string input = makefileContents[i].Trim();
 
                             // Determine whether these are c++ sources or c sources.
-                            bool isCpp = false;
+                            bool isCpp = makefileContents[k].Contains("_CPP_SRCS");
                             if ((input.Contains("_C_SRCS")) || (input.Contains("_CPP_SRCS")))
                             {
                                 // Strip non-source things that might be on the line.
                                 input = input.Substring(input.IndexOf("=") + 1).Trim();
-
-                                if (input.Contains("_CPP_SRCS"))
-                                    isCpp = true;
                             }
 
                             // Expand any path macros that are there.
@@ -253,7 +250,7 @@ namespace Talvavan.BREWMPVsPkg
                 }
                 else
                 {
-                    for (int i = 0; i < searchPaths.Count; i++)
+                    for (int i = 0; i < searchPaths.Count && resolvedPath == ""; i++)
                     {
                         if (Path.IsPathRooted(searchPaths[i]))
                         {
@@ -323,12 +320,12 @@ namespace Talvavan.BREWMPVsPkg
             {
                 Regex replace = new Regex(@"\$\((\S*?)\)", RegexOptions.Compiled);
                 string macro = "";
-                Match matches = replace.Match(path);
-                if (matches.Success)
+                MatchCollection matches = replace.Matches(path);
+                if (matches.Count > 0)
                 {
-                    for (int i = 0; i < matches.Captures.Count; i++)
+                    for (int i = 0; i < matches.Count; i++)
                     {
-                        string capture = matches.Captures[i].Value;
+                        string capture = matches[i].Value;
                         macro = capture.Substring(2);
                         macro = macro.Substring(0, macro.LastIndexOf(")"));
 
@@ -366,6 +363,7 @@ namespace Talvavan.BREWMPVsPkg
                 targetname = "-f \"" + makefile + "\" " + targetname;
             }
 
+            _makeOutputString = "";
             Process make = new Process();
             make.StartInfo.FileName = "cs-make.exe";
             make.StartInfo.Arguments = targetname;
@@ -384,6 +382,7 @@ namespace Talvavan.BREWMPVsPkg
             make.WaitForExit();
 
             int exitCode = make.ExitCode;
+            make.Dispose();
             if (exitCode != 0)
             {
                 return "";
@@ -393,7 +392,7 @@ namespace Talvavan.BREWMPVsPkg
             if (_makeOutputString.Contains(expected))
             {
                 expandedSources = _makeOutputString.Substring(_makeOutputString.LastIndexOf(expected));
-                expandedSources = expandedSources.Substring(expandedSources.IndexOf("= ") + 2);
+                expandedSources = expandedSources.Substring(expandedSources.IndexOf("= ") + 2).Split('\n')[0];
                 expandedSources = expandedSources.Trim(new char[] { '\'', '"' });
             }
 
@@ -404,7 +403,7 @@ namespace Talvavan.BREWMPVsPkg
         {
             if (!string.IsNullOrEmpty(e.Data))
             {
-                _makeOutputString = _makeOutputString + e.Data;
+                _makeOutputString = _makeOutputString + e.Data + "\n";
             }
         }
 
@@ -441,7 +440,8 @@ namespace Talvavan.BREWMPVsPkg
                     {
                         if (isFilePaths)
                         {
-                            string tmp = tmpFile.Substring(0, tmpFile.LastIndexOf(@"\"));
+                            int dot = tmpFile.LastIndexOf('.');
+                            string tmp = dot > tmpFile.LastIndexOf(@"\") ? tmpFile.Substring(0, dot) : tmpFile;
                             if (!returnList.Contains(tmp))
                                 returnList.Add(tmp);
                         }
