@@ -152,11 +152,9 @@ namespace Talvavan.BREWMPVsPkg
             _importerUI = new ImporterCommandLineUI(interactiveMode);
             _bTargetDirMatchesSource = false;
 
-            _IDEVersion = GetIDEVersionFromString();
-
             _okToOverwriteFiles = okToOverwrite;
 
-            if (_sTargetDirectory == null)
+            if (sourceProjectDirectories.Count == 1 && sourceProjectDirectories[0].ToLower() == _sTargetDirectory.ToLower())
             {
                 //target directory = source directory
                 _bTargetDirMatchesSource = true;
@@ -229,6 +227,7 @@ namespace Talvavan.BREWMPVsPkg
                 _solution.Create(sSlnDir, _sSolutionFileName);
 
                 bool bIsSolutionCreated = false;
+                int waits = 0;
                 while (!bIsSolutionCreated)
                 {
                     try
@@ -236,14 +235,14 @@ namespace Talvavan.BREWMPVsPkg
                         string fullName = _solution.FullName; //Exception will be thrown here until the solution has been created
                         bIsSolutionCreated = true;
                     }
-                    catch(Exception)
+                    catch(Exception) when (++waits < 300)
                     {
-                        System.Threading.Thread.Sleep(100); //wait until solution is created or can't be created
+                        System.Threading.Thread.Sleep(100); //wait until solution is created or can't be created (30 s)
                         bIsSolutionCreated = false;
                     }
                 }
 
-                _solution.SaveAs(_sSolutionFileName);
+                _solution.SaveAs(_sSolutionFilePath);
             }
             else
             {
@@ -646,6 +645,8 @@ namespace Talvavan.BREWMPVsPkg
                         brewRmc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
 
                         brewRmc.Start();
+                        brewRmc.BeginErrorReadLine();
+                        string output = brewRmc.StandardOutput.ReadToEnd();
                         brewRmc.WaitForExit();
 
                         if (brewRmc.ExitCode != 0)
@@ -655,7 +656,7 @@ namespace Talvavan.BREWMPVsPkg
                         else
                         {
                             /* write out the log of the brewmprmc, presumably all good */
-                            File.AppendAllText(sLogFilePath, brewRmc.StandardOutput.ReadToEnd());
+                            File.AppendAllText(sLogFilePath, output);
 
                             /* Add to converted files list*/
                             _ConvertedFilesList.Add(convertedName);
@@ -1075,7 +1076,7 @@ namespace Talvavan.BREWMPVsPkg
                             /* add resource files (.cif .car .ico .bmp .png .jpg .gif)
                             * WARNING: if a file is copied, but not referenced in project it wont get added, so please dont do this!
                             * as of now there isnt a way to automatically determine this a=from a source file*/
-                            VCFilter resFilter = null;
+                            VCFilter resFilter = ((IVCCollection)vcProj.Filters).Item("Resource Files") as VCFilter;
                             if (_ConvertedFilesList != null && _ConvertedFilesList.Count > 0)
                             {
                                 if (resFilter == null)
@@ -1219,6 +1220,7 @@ namespace Talvavan.BREWMPVsPkg
                 brewRmc.StartInfo.UseShellExecute = false;
 
                 brewRmc.Start();
+                brewRmc.BeginErrorReadLine();
                 brewRmc.WaitForExit();
 
                 if (brewRmc.ExitCode != 0 || !File.Exists(site_defines_min_path))
@@ -1344,7 +1346,7 @@ namespace Talvavan.BREWMPVsPkg
 
             XmlDocument projFile = new XmlDocument();
             projFile.XmlResolver = null;
-            projFile.Load(projFileReader);
+            try { projFile.Load(projFileReader); } finally { projFileReader.Close(); }
             XmlNode rootNode = projFile.ChildNodes[1]; //ignore the XML declaration
             
             if (rootNode.NodeType == XmlNodeType.Element && rootNode.Name == "VisualStudioProject")
@@ -1754,6 +1756,7 @@ namespace Talvavan.BREWMPVsPkg
                                         }
                                         else if (ImporterUI.UserChoice.Cancel == userResponse)
                                         {
+                                            cancel = true;
                                         }
                                     } /* End of "if(_okToOverwriteFiles)" */
                                 } /* End of "if(overwriteAllFiles)" */
@@ -1886,7 +1889,7 @@ namespace Talvavan.BREWMPVsPkg
             projFile.XmlResolver = null;
             StreamReader projFileReader = new StreamReader(sProjectFilePath);
             
-            projFile.Load(projFileReader);
+            try { projFile.Load(projFileReader); } finally { projFileReader.Close(); }
             XmlNode rootNode = projFile.ChildNodes[1]; //ignore the XML declaration
 
             if (rootNode.NodeType == XmlNodeType.Element && rootNode.Name == "VisualStudioProject")
@@ -1916,7 +1919,7 @@ namespace Talvavan.BREWMPVsPkg
 
                                         if (File.Exists(actualBrewFilePath))
                                         {
-                                            File.Copy(actualBrewFilePath, TargetLocation + Path.GetFileName(actualBrewFilePath), true);
+                                            File.Copy(actualBrewFilePath, solutionRootDir + Path.GetFileName(actualBrewFilePath), true);
                                             attrib.Value = ".\\" + Path.GetFileName(actualBrewFilePath);
                                             madeChange = true;
                                         }
@@ -1944,7 +1947,7 @@ namespace Talvavan.BREWMPVsPkg
 
                                         if (File.Exists(actualBrewFilePath))
                                         {
-                                            File.Copy(actualBrewFilePath, TargetLocation + Path.GetFileName(actualBrewFilePath), true);
+                                            File.Copy(actualBrewFilePath, solutionRootDir + Path.GetFileName(actualBrewFilePath), true);
                                             attrib.Value = ".\\" + Path.GetFileName(actualBrewFilePath);
                                             madeChange = true;
                                         }
@@ -1967,7 +1970,7 @@ namespace Talvavan.BREWMPVsPkg
                                 {
                                     if (File.Exists(solutionRootDir + path))
                                     {
-                                        File.Copy(solutionRootDir + path, TargetLocation + path.Substring(path.LastIndexOf("\\") + 1), true);
+                                        File.Copy(solutionRootDir + path, solutionRootDir + path.Substring(path.LastIndexOf("\\") + 1), true);
                                         attrib.Value = ".\\" + Path.GetFileName(solutionRootDir + path);
                                         madeChange = true;
                                     }
@@ -2006,7 +2009,7 @@ namespace Talvavan.BREWMPVsPkg
 
                                 if (File.Exists(actualBrewFilePath))
                                 {
-                                    File.Copy(actualBrewFilePath, TargetLocation + Path.GetFileName(actualBrewFilePath), true);
+                                    File.Copy(actualBrewFilePath, solutionRootDir + Path.GetFileName(actualBrewFilePath), true);
                                     node.Value = Path.GetFileName(actualBrewFilePath);
                                     madeChange = true;
                                 }
@@ -2034,7 +2037,7 @@ namespace Talvavan.BREWMPVsPkg
 
                                 if (File.Exists(actualBrewFilePath))
                                 {
-                                    File.Copy(actualBrewFilePath, TargetLocation + Path.GetFileName(actualBrewFilePath), true);
+                                    File.Copy(actualBrewFilePath, solutionRootDir + Path.GetFileName(actualBrewFilePath), true);
                                     node.Value = Path.GetFileName(actualBrewFilePath);
                                     madeChange = true;
                                 }
@@ -2057,7 +2060,7 @@ namespace Talvavan.BREWMPVsPkg
                         {
                             if (File.Exists(solutionRootDir + path))
                             {
-                                File.Copy(solutionRootDir + path, TargetLocation + path.Substring(path.LastIndexOf("\\") + 1), true);
+                                File.Copy(solutionRootDir + path, solutionRootDir + path.Substring(path.LastIndexOf("\\") + 1), true);
                                 node.Value = Path.GetFileName(solutionRootDir + path);
                                 madeChange = true;
                             }

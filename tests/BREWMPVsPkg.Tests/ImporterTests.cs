@@ -109,6 +109,22 @@ namespace BREWMPVsPkg.Tests
             Assert.Equal("<File RelativePath=\".\\hello.cif\"/><File RelativePath=\".\\res\\hello.car\"/>", File.ReadAllText(Path.Combine(_root, "work/hello/hello.vcproj")));
         }
 
+        // A file the project reaches through a parent folder is copied beside the project, where the rewritten reference points.
+        [Theory]
+        [InlineData("hello.vcproj", "<VisualStudioProject><Files><File RelativePath=\"..\\shared\\util.c\"/></Files></VisualStudioProject>", "RelativePath=\".\\util.c\"")]
+        [InlineData("hello.vcxproj", "<Project><ItemGroup><ClCompile Include=\"..\\shared\\util.c\"/></ItemGroup></Project>", "Include=\"util.c\"")]
+        public void AFileOutsideTheProjectFolderIsCopiedBesideTheProject(string project, string content, string reference)
+        {
+            Write("work/shared/util.c", "int util(void) { return 0; }\n");
+            Write("work/hello/" + project, "<?xml version=\"1.0\"?>\n" + content);
+            Set("_sTargetDirectory", Win("work/"));
+
+            Call("CopyFilesOutsideDirectory", Win("work/hello/" + project), Win("import.log"));
+
+            Assert.Contains(reference, File.ReadAllText(Path.Combine(_root, "work/hello/" + project)));
+            Assert.True(File.Exists(Path.Combine(_root, "work/hello/util.c")));
+        }
+
         string Win(string relative)
         {
             return Path.Combine(_root, relative).Replace('/', '\\');
