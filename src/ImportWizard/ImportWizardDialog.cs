@@ -149,6 +149,11 @@ namespace Talvavan.BREWMPVsPkg.ImportWizard
                      List<string> tmpSourceLocs = new List<string>();
             tmpSourceLocs.Add(this.textBoxSrcDir.Text);
 
+            if (this.comboBoxPlatform.SelectedItem == null)
+            {
+                MessageBox.Show(this, Resources.NoPlatformsFound, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             m_importer = new Importer(tmpSourceLocs,
                                       this.textBoxTargetDir.Text,
                                       this.comboBoxPlatform.SelectedItem.ToString(),
@@ -185,6 +190,7 @@ namespace Talvavan.BREWMPVsPkg.ImportWizard
             this.Hide();
 
             finalResults.ShowDialog();
+            finalResults.Dispose();
 
             this.Close();
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using Talvavan.BREWMPVsPkg;
 using Talvavan.BREWMPVsPkg.ImportWizard;
@@ -69,10 +70,16 @@ namespace BREWMPVsPkg.Tests
                     // pressed after this handler returns, so that the host sees the dialogs the import shows
                     form.BeginInvoke((Action)delegate
                     {
-                        if (enabled)
-                            import.PerformClick();
-                        if (form.Visible) // not imported: the user gives up
-                            Find<Button>(form, "buttonCancel").PerformClick();
+                        try
+                        {
+                            if (enabled)
+                                import.PerformClick();
+                        }
+                        finally
+                        {
+                            if (form.Visible) // not imported: the user gives up
+                                Find<Button>(form, "buttonCancel").PerformClick();
+                        }
                     });
                 }
                 else if (form is ImportWizardFinishScreen)
@@ -186,6 +193,29 @@ namespace BREWMPVsPkg.Tests
             Assert.Equal(new[] { "Error: One or more source directories specified were invalid.\nA valid source directory contains at least one project, makefile, or source file." }, _host.Messages);
             Assert.False(Directory.Exists(Posix("work")));
             Assert.False(_host.Vs.Dte.Solution.IsOpen);
+        }
+
+        [Fact]
+        public void WithoutAPlatformImportSaysSoAndImportsNothing()
+        {
+            _dir.Write("brew/hello/hello.c", "int main(void) { return 0; }\n");
+            string platform = Environment.GetEnvironmentVariable("BREWMP_PLATFORM");
+            Environment.SetEnvironmentVariable("BREWMP_PLATFORM", Posix("nosdk/1.0.4/platform")); // no platforms installed
+            ThreadExceptionEventHandler failed = (sender, e) => _shown.Add("Exception: " + e.Exception.Message); // what Visual Studio would catch
+            Application.ThreadException += failed;
+            try
+            {
+                Assert.True(ImportFromWizard(Win("brew/hello"), Win("work")));
+            }
+            finally
+            {
+                Application.ThreadException -= failed;
+                Environment.SetEnvironmentVariable("BREWMP_PLATFORM", platform);
+            }
+
+            Assert.Equal(new[] { "Error: " + Resources.NoPlatformsFound }, _host.Messages);
+            Assert.Empty(_shown);
+            Assert.False(Directory.Exists(Posix("work")));
         }
 
         [Fact]
