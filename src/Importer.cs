@@ -152,6 +152,8 @@ namespace Talvavan.BREWMPVsPkg
             _importerUI = new ImporterCommandLineUI(interactiveMode);
             _bTargetDirMatchesSource = false;
 
+            _IDEVersion = GetIDEVersionFromString();
+
             _okToOverwriteFiles = okToOverwrite;
 
             if (sourceProjectDirectories.Count == 1 && sourceProjectDirectories[0].ToLower() == _sTargetDirectory.ToLower())
