@@ -655,40 +655,40 @@ namespace Talvavan.BREWMPVsPkg
 					// Only do this if user elected custom build command
 					if (_bmpProjSettings.BuildSettings.ActiveBuildChoice == ARMBuildChoice.CustomBuildCmd)
 					{
-						bool bHasCustomBuild = false;
-						bool bHasCustomClean = false;
-						bool bHasCustomBuildDir = false;
+						bool bCustomBuildEmpty = false;
+						bool bCustomCleanEmpty = false;
+						bool bCustomBuildDirEmpty = false;
 						// Get fields for build, clean and build dir, and test 
 						if (string.IsNullOrEmpty(textBoxCustomBuildCmd.Text.Trim()) == true)
 						{
-							bHasCustomBuild = true;
+							bCustomBuildEmpty = true;
 						}
 
 						if (string.IsNullOrEmpty(textBoxCustomCleanCmd.Text.Trim()) == true)
 						{
-							bHasCustomClean = true;
+							bCustomCleanEmpty = true;
 						}
 
 						if (string.IsNullOrEmpty(textBoxCustomBuildDir.Text.Trim()) == true)
 						{
-							bHasCustomBuildDir = true;
+							bCustomBuildDirEmpty = true;
 						}
 
-						if ((bHasCustomBuild) || (bHasCustomClean) || (bHasCustomBuildDir))
+						if ((bCustomBuildEmpty) || (bCustomCleanEmpty) || (bCustomBuildDirEmpty))
 						{
 							// Create message box string
 							string fieldStr = "";
-							if (bHasCustomBuild == true)
+							if (bCustomBuildEmpty == true)
 							{
 								fieldStr += "\n-" + Resources.Build;
 							}
 				
-							if (bHasCustomClean == true)
+							if (bCustomCleanEmpty == true)
 							{
 								fieldStr += "\n-" + Resources.Clean;
 							}
 				
-							if (bHasCustomBuildDir == true)
+							if (bCustomBuildDirEmpty == true)
 							{
 								fieldStr += "\n-" + Resources.CustomBuildDir;
 							}
