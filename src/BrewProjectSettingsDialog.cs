@@ -343,10 +343,10 @@ namespace Talvavan.BREWMPVsPkg
 			tempNode = _rootNode;
 
 			// Get stored build settings for dir
-			string currentBuildDir = _armCompiler;
+			string currentArmCompiler = _armCompiler;
 			string currentArmProc = _armProcessor;
 
-			string buildDir = _buildHandler.GetCurrentBuildDirectory(true, currentBuildDir, currentArmProc, _vcProject);
+			string buildDir = _buildHandler.GetCurrentBuildDirectory(true, currentArmCompiler, currentArmProc, _vcProject);
 			string applDir = "";
 			string exportDir = buildDir;
 
@@ -354,11 +354,11 @@ namespace Talvavan.BREWMPVsPkg
 			BrewProjectSettings projSettings = new BrewProjectSettings(_vcProject);
 			if (projSettings.BuildSettings.ActiveBuildChoice == ARMBuildChoice.ProjectSpecific)
 			{
-				currentBuildDir = BrewBuildProjSettings.GetARMCompilerToString(projSettings.BuildSettings.ArmCompiler);
+				currentArmCompiler = BrewBuildProjSettings.GetARMCompilerToString(projSettings.BuildSettings.ArmCompiler);
 				currentArmProc = BrewBuildProjSettings.GetARMProcessorToString(projSettings.BuildSettings.ArmProcessor);
 			}
 			
-			applDir = _buildHandler.GetCurrentBuildDirectory(false, currentBuildDir, currentArmProc, _vcProject);
+			applDir = _buildHandler.GetCurrentBuildDirectory(false, currentArmCompiler, currentArmProc, _vcProject);
 
 			// Check if project specific build config, if so, get the build dir, as it may be different from the active build config
 			if (projSettings.BuildSettings.ActiveBuildChoice == ARMBuildChoice.CustomBuildCmd)
