@@ -60,9 +60,9 @@ namespace Talvavan.BREWMPVsPkg
             checkBoxCloseSimOnExit.Checked = _bmpSlnSettings.RunSettings.CloseSimulatorOnStopDebugging;
             textBoxElfFilePaths.Text = _bmpSlnSettings.RunSettings.ElfSearchPaths;
 
-            foreach (TreeNode str in treeViewStressApps.Nodes)
+            foreach (TreeNode stressNode in treeViewStressApps.Nodes)
             {
-                str.StateImageIndex = 0;
+                stressNode.StateImageIndex = 0;
             }
 
             // Read CPU stress settings
