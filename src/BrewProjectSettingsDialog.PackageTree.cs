@@ -370,17 +370,17 @@ namespace Talvavan.BREWMPVsPkg
 
         }
 
-        private bool ContainsNode(TreeNode node1, TreeNode node2)
+        private bool ContainsNode(TreeNode ancestorNode, TreeNode node)
         {
 
             //check all the parents to check if not moving into a child (will delete from tree structure, but not update the package items)
-            if (node2.Parent == null)
+            if (node.Parent == null)
                 return false;
 
-            if (node2.Parent.Equals(node1))
+            if (node.Parent.Equals(ancestorNode))
                 return true;
 
-            return ContainsNode(node1, node2.Parent);
+            return ContainsNode(ancestorNode, node.Parent);
 
         }
 
