@@ -86,8 +86,8 @@ namespace Talvavan.BREWMPVsPkg
 
         private bool IsFolderNode(TreeNode node)
         {
-            if (node.StateImageKey == "directory_open.bmp" ||
-               node.StateImageKey == "directory_closed.bmp")
+            if (node.StateImageKey == TreeNodeIcons.DirectoryOpen ||
+               node.StateImageKey == TreeNodeIcons.DirectoryClosed)
                 return true;
             return false;
         }
@@ -161,7 +161,7 @@ namespace Talvavan.BREWMPVsPkg
 
 
                     TreeNode newNode = node.Nodes.Add(name, name);
-                    newNode.StateImageKey = "directory_closed.bmp";
+                    newNode.StateImageKey = TreeNodeIcons.DirectoryClosed;
                     this.treeView1.SelectedNode = newNode;
 
 					
@@ -172,7 +172,7 @@ namespace Talvavan.BREWMPVsPkg
                     node = node.Parent;
 					string name = this.GetUniqueNodeName(node, Resources.NewFolderName);
 					TreeNode newNode = node.Nodes.Add(name, name);
-					newNode.StateImageKey = "directory_closed.bmp";
+					newNode.StateImageKey = TreeNodeIcons.DirectoryClosed;
 					this.treeView1.SelectedNode = newNode;
 
 					
@@ -184,7 +184,7 @@ namespace Talvavan.BREWMPVsPkg
             {
                 string name = this.GetUniqueNodeName(null, Resources.NewFolderName);
 				int nodeIndex = this.treeView1.Nodes.Add(new TreeNode(name));
-                this.treeView1.Nodes[nodeIndex].StateImageKey = "directory_closed.bmp";
+                this.treeView1.Nodes[nodeIndex].StateImageKey = TreeNodeIcons.DirectoryClosed;
                 this.treeView1.SelectedNode = this.treeView1.Nodes[nodeIndex];
 
 				this.treeView1.SelectedNode.BeginEdit();
@@ -561,7 +561,7 @@ namespace Talvavan.BREWMPVsPkg
 
 
                     TreeNode newNode = node.Nodes.Add(name, name);
-                    newNode.StateImageKey = "directory_closed.bmp";
+                    newNode.StateImageKey = TreeNodeIcons.DirectoryClosed;
                     this.treeView1.SelectedNode = newNode;
 
                     this.treeView1.SelectedNode.BeginEdit();
@@ -571,7 +571,7 @@ namespace Talvavan.BREWMPVsPkg
                     node = node.Parent;
                     string name = this.GetUniqueNodeName(node, Resources.NewFolderName);
                     TreeNode newNode = node.Nodes.Add(name, name);
-                    newNode.StateImageKey = "directory_closed.bmp";
+                    newNode.StateImageKey = TreeNodeIcons.DirectoryClosed;
                     this.treeView1.SelectedNode = newNode;
 
                     this.treeView1.SelectedNode.BeginEdit();
@@ -582,7 +582,7 @@ namespace Talvavan.BREWMPVsPkg
             {
                 string name = this.GetUniqueNodeName(null, Resources.NewFolderName);
                 int nodeIndex = this.treeView1.Nodes.Add(new TreeNode(name));
-                this.treeView1.Nodes[nodeIndex].StateImageKey = "directory_closed.bmp";
+                this.treeView1.Nodes[nodeIndex].StateImageKey = TreeNodeIcons.DirectoryClosed;
                 this.treeView1.SelectedNode = this.treeView1.Nodes[nodeIndex];
 
                 this.treeView1.SelectedNode.BeginEdit();
@@ -890,7 +890,7 @@ namespace Talvavan.BREWMPVsPkg
                                     if (File.Exists(selectedItem.SourcePath))
                                         node.StateImageKey = "";
                                     else
-                                        node.StateImageKey = "16x16_icon_exclamation.bmp";
+                                        node.StateImageKey = TreeNodeIcons.MissingFileIcon;
                                 }
                                 else
                                 {
@@ -898,7 +898,7 @@ namespace Talvavan.BREWMPVsPkg
                                     if (File.Exists(tempPath))
                                         node.StateImageKey = "";
                                     else
-                                        node.StateImageKey = "16x16_icon_exclamation.bmp";
+                                        node.StateImageKey = TreeNodeIcons.MissingFileIcon;
                                 }
                                 
                             }

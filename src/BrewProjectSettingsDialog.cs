@@ -319,7 +319,7 @@ namespace Talvavan.BREWMPVsPkg
 				// If not main root, update icon
 				if (node != _rootNode)
 				{
-					node.StateImageKey = "directory_open.bmp";
+					node.StateImageKey = TreeNodeIcons.DirectoryOpen;
 				}
 
 				foreach (TreeNode child in node.Nodes)
@@ -437,7 +437,7 @@ namespace Talvavan.BREWMPVsPkg
 						(!item.SourcePath.ToLower().EndsWith(@".mif")) && 
 						(!item.SourcePath.ToLower().EndsWith(@".bar")))
 					{
-						previousNode.StateImageKey = "16x16_icon_exclamation.bmp";
+						previousNode.StateImageKey = TreeNodeIcons.MissingFileIcon;
 					}
 					// Otherwise don't show as error
 				}
@@ -581,7 +581,7 @@ namespace Talvavan.BREWMPVsPkg
 			// If not main root, update icon
 			if (e.Node != _rootNode)
 			{
-				e.Node.StateImageKey = "directory_closed.bmp";
+				e.Node.StateImageKey = TreeNodeIcons.DirectoryClosed;
 			}
 		}
 
@@ -598,7 +598,7 @@ namespace Talvavan.BREWMPVsPkg
 			// If not main root, update icon
 			if (e.Node != _rootNode)
 			{
-				e.Node.StateImageKey = "directory_open.bmp";
+				e.Node.StateImageKey = TreeNodeIcons.DirectoryOpen;
 			}
 		}
 
