@@ -106,7 +106,7 @@ namespace Talvavan.BREWMPVsPkg
             {
                 // Check if the key combination includes a digit 0-9.
                 // KeyCode returns 0-9, but we also need a check for the nummeric pad, whose numbers return a weird value.
-                if (((keyNumber < 48) || (keyNumber > 57)) && ((keyNumber < 96) || (keyNumber > 105)))
+                if (((keyNumber < (int)Keys.D0) || (keyNumber > (int)Keys.D9)) && ((keyNumber < (int)Keys.NumPad0) || (keyNumber > (int)Keys.NumPad9)))
                 {
                     isInteger = false;
                 }
