@@ -196,8 +196,8 @@ namespace Talvavan.BREWMPVsPkg
                             + vcProject.Name + ".mod";
 
                         Project owningProject = (Project)vcProject.Object;
-                        if (((_DTE)owningProject.DTE).Version != "8.0" &&
-                            ((_DTE)owningProject.DTE).Version != "9.0" )                        
+                        if (owningProject.DTE.Version != "8.0" &&
+                            owningProject.DTE.Version != "9.0" )                        
                         {
                             IVCCollection tools = (IVCCollection)debugConfig.Tools;
                             if (!makefileProject)

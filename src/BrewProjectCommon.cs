@@ -489,7 +489,7 @@ namespace Talvavan.BREWMPVsPkg
         {
             List<string> lstAppletID = new List<string>();
 
-            foreach (Project project in ((_Solution)solution).Projects)
+            foreach (Project project in solution.Projects)
             {
                 if (BrewProjectCommon.IsBrewMPProject(project))
                 {

@@ -115,7 +115,7 @@ namespace Talvavan.BREWMPVsPkg
                 // Remove all associated items from the package
                 if (IsFolderNode(node))
                 {
-                    List<BrewPackageItem> pkgList = (List<BrewPackageItem>)_bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
+                    List<BrewPackageItem> pkgList = _bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
                     List<BrewPackageItem> itemsToRemove = new List<BrewPackageItem>();
                     foreach (BrewPackageItem item in pkgList)
                     {
@@ -132,7 +132,7 @@ namespace Talvavan.BREWMPVsPkg
                 else
                 {
                     // not a folder, check if in list, remove the item if it's not a folder
-                    List<BrewPackageItem> packageItems = (List<BrewPackageItem>)_bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
+                    List<BrewPackageItem> packageItems = _bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
 
                     foreach (BrewPackageItem item in packageItems)
                     {
@@ -309,7 +309,7 @@ namespace Talvavan.BREWMPVsPkg
                         // update the package
                         if (this.IsFolderNode(e.Node))
                         {
-                            List<BrewPackageItem> pkgList = (List<BrewPackageItem>)_bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
+                            List<BrewPackageItem> pkgList = _bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
                             
                                     // Check if a package item was in this folder, if so update the destination path
                             string oldPath = GetNodePath(e.Node);
@@ -331,7 +331,7 @@ namespace Talvavan.BREWMPVsPkg
                         {
                             // Check if a package item was in this folder, if so update the destination path
                             
-                            List<BrewPackageItem> pkgList = (List<BrewPackageItem>)_bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
+                            List<BrewPackageItem> pkgList = _bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
                             foreach (BrewPackageItem item in pkgList)
                             {
                                 if (item.DestinationPath.ToLower() == GetNodePath(e.Node).ToLower())
@@ -673,7 +673,7 @@ namespace Talvavan.BREWMPVsPkg
                 // Remove all associated items from the package
                 if (IsFolderNode(node))
                 {
-                    List<BrewPackageItem> pkgList = (List<BrewPackageItem>)_bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
+                    List<BrewPackageItem> pkgList = _bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
                     List<BrewPackageItem> itemsToRemove = new List<BrewPackageItem>();
                     foreach (BrewPackageItem item in pkgList)
                     {
@@ -691,7 +691,7 @@ namespace Talvavan.BREWMPVsPkg
                 else
                 {
                     // not a folder, check if in list, remove the item if it's not a folder
-                    List<BrewPackageItem> packageItems = (List<BrewPackageItem>)_bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
+                    List<BrewPackageItem> packageItems = _bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
 
                     foreach (BrewPackageItem item in packageItems)
                     {
@@ -779,7 +779,7 @@ namespace Talvavan.BREWMPVsPkg
                   
                     foreach (string filePath in filesForPkg)
                     {
-                        string absFilePath = filePath.ToString();
+                        string absFilePath = filePath;
                         string relFilePath = absFilePath;
                         relFilePath = relFilePath.Replace(selectedPath, selectedDirectory);
 
@@ -866,7 +866,7 @@ namespace Talvavan.BREWMPVsPkg
                 {
                     TreeNode node = this.treeView1.SelectedNode;
 
-                    List<BrewPackageItem> packageItems = (List<BrewPackageItem>)_bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
+                    List<BrewPackageItem> packageItems = _bmpProjSettings.PackageSettings.ActivePackage.PackageItems;
                     BrewPackageItem selectedItem = this.GetPackageItemFromTree(node);
                     if (selectedItem != null)
                     {

@@ -315,7 +315,7 @@ namespace Talvavan.BREWMPVsPkg
 
         private void treeViewStressApps_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            string strSel = (string)treeViewStressApps.SelectedNode.Text;
+            string strSel = treeViewStressApps.SelectedNode.Text;
             if (strSel == "Stress CPU")
             {
                 hiddenTabControlStressTests.SelectedTab = tabPageStressCPU;
