@@ -338,7 +338,6 @@ namespace Talvavan.BREWMPVsPkg
 		/// <param name="package">package whose files are added</param>
 		private void AddFilesToTreeView(BrewPackage package)
 		{
-			List<string> treeFiles = new List<string>();
 			TreeNode tempNode;
 			tempNode = _rootNode;
 
