@@ -1298,13 +1298,13 @@ namespace Talvavan.BREWMPVsPkg
 
             string InstallDir = key.GetValue("InstallDir").ToString();
 
-            string UninstallString = "";
+            string devenvPath = "";
             if (!InstallDir.EndsWith("\\"))
                 InstallDir += "\\";
 
-            UninstallString = InstallDir + "devenv.exe";
+            devenvPath = InstallDir + "devenv.exe";
 
-            return UninstallString;
+            return devenvPath;
         }
 
         /*Upgrades the project file to the version of the running IDE*/
