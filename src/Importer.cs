@@ -1213,19 +1213,19 @@ namespace Talvavan.BREWMPVsPkg
             {
                 _importerUI.DisplayStatus("Creating site_defines.min file." + Environment.NewLine, _progressDisplayControl);
 
-                System.Diagnostics.Process brewRmc = new System.Diagnostics.Process();
-                brewRmc.StartInfo.CreateNoWindow = true;
-                brewRmc.StartInfo.FileName = site_defines_cmd_path;
-                brewRmc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
-                brewRmc.StartInfo.WorkingDirectory = srcDir;
-                brewRmc.StartInfo.RedirectStandardError = true;
-                brewRmc.StartInfo.UseShellExecute = false;
+                System.Diagnostics.Process siteDefinesProcess = new System.Diagnostics.Process();
+                siteDefinesProcess.StartInfo.CreateNoWindow = true;
+                siteDefinesProcess.StartInfo.FileName = site_defines_cmd_path;
+                siteDefinesProcess.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+                siteDefinesProcess.StartInfo.WorkingDirectory = srcDir;
+                siteDefinesProcess.StartInfo.RedirectStandardError = true;
+                siteDefinesProcess.StartInfo.UseShellExecute = false;
 
-                brewRmc.Start();
-                brewRmc.BeginErrorReadLine();
-                brewRmc.WaitForExit();
+                siteDefinesProcess.Start();
+                siteDefinesProcess.BeginErrorReadLine();
+                siteDefinesProcess.WaitForExit();
 
-                if (brewRmc.ExitCode != 0 || !File.Exists(site_defines_min_path))
+                if (siteDefinesProcess.ExitCode != 0 || !File.Exists(site_defines_min_path))
                 {
                     string ex = "Error creating file \"" + site_defines_min_path +"\"."+ Environment.NewLine +
                     "If the SDK is installed under a protected directory such as \"Program Files\", you will need to run as administrator.";
