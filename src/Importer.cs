@@ -1778,7 +1778,7 @@ namespace Talvavan.BREWMPVsPkg
 
             foreach (string fileName in fileNames)
             {
-                bool bCopy = false;
+                bool bExcluded = false;
                 /* skip over any files that should be excluded,
                  * shorter path may have a vcproj.user file that can screw up vs.net
                  */
@@ -1786,12 +1786,12 @@ namespace Talvavan.BREWMPVsPkg
                 {
                     if (fileName.ToUpper().EndsWith(type.ToUpper()))
                     {
-                        bCopy = true;
+                        bExcluded = true;
                         break;
                     }
                 }
 
-                if (!bCopy)
+                if (!bExcluded)
                 {
                     /* check if the file exists but dont overwrite it*/
                     if (File.Exists(sTargetDir + Path.GetFileName(fileName)))
