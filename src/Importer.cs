@@ -254,7 +254,7 @@ namespace Talvavan.BREWMPVsPkg
 
        
             /* add all the projects from the project files in the directories */
-            List<string> backedUpFiles = new List<string>();
+            List<string> copiedSubFamilyDirs = new List<string>();
             foreach (string sourceDir in _sSourceDirectories)
             {                
                 ImportType importType = ImportType.UnDefined;
@@ -313,12 +313,12 @@ namespace Talvavan.BREWMPVsPkg
                             Directory.CreateDirectory(sTargetSrcPath);
                         }
 
-                        if (!backedUpFiles.Contains(sSourceSrcDir))
+                        if (!copiedSubFamilyDirs.Contains(sSourceSrcDir))
                         {
                             _importerUI.DisplayStatus("Copying source sub-family directory: '" + sSourceSrcDir + "'" + Environment.NewLine + "\tto destination path: '" + sTargetSrcPath + "'", _progressDisplayControl);
 
                             CopyDirectory(sSourceSrcDir, sTargetSrcPath, "", ref overwriteAllFiles, ref cancel);
-                            backedUpFiles.Add(sSourceSrcDir);
+                            copiedSubFamilyDirs.Add(sSourceSrcDir);
                         }
                         
                         if (!IsPVSModule(sourceDir))
