@@ -302,8 +302,8 @@ namespace Talvavan.BREWMPVsPkg
                     {
                         string sSourceSrcDir = GetSubFamilySrcDir(sourceDir);
                         string sFamily = sSourceSrcDir.Substring(sSourceSrcDir.LastIndexOf("\\") + 1);
-                        string[] sTemp = sSourceSrcDir.Substring(0, sSourceSrcDir.LastIndexOf("\\")).Split(new char[] { '\\' });
-                        string sSubFamily = sTemp[sTemp.Length-1];
+                        string[] sParentDirParts = sSourceSrcDir.Substring(0, sSourceSrcDir.LastIndexOf("\\")).Split(new char[] { '\\' });
+                        string sSubFamily = sParentDirParts[sParentDirParts.Length-1];
                         string sTargetSrcPath = _sTargetDirectory + sSubFamily + "\\" + sFamily + "\\";
 
                         bool overwriteAllFiles = false, cancel = false;
