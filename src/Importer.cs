@@ -1688,13 +1688,13 @@ namespace Talvavan.BREWMPVsPkg
             string[] excludeFileTypes = excludeList.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
             /* The directory that we check for .mif files */
-            string tempSSPath = sSourceDir;
-            string tempDir = sSourceDir;
+            string mifSearchDir = sSourceDir;
+            string sourceDirName = sSourceDir;
 
-            if (tempDir.EndsWith("\\"))
+            if (sourceDirName.EndsWith("\\"))
             {
-                tempDir = tempDir.Substring(0, tempDir.Length - 1);
-                tempDir = tempDir.Substring(tempDir.LastIndexOf("\\") + 1);
+                sourceDirName = sourceDirName.Substring(0, sourceDirName.Length - 1);
+                sourceDirName = sourceDirName.Substring(sourceDirName.LastIndexOf("\\") + 1);
             }
 
             if (!Directory.Exists(sTargetDir))
@@ -1703,15 +1703,15 @@ namespace Talvavan.BREWMPVsPkg
             }
 
             /* We only copy .mif files that reside within an inc folder. */
-            if(tempSSPath.EndsWith("\\"))
+            if(mifSearchDir.EndsWith("\\"))
             {
-                tempSSPath = tempSSPath.Substring(0, tempSSPath.Length - 1);
+                mifSearchDir = mifSearchDir.Substring(0, mifSearchDir.Length - 1);
             }
 
-            if (tempSSPath.Contains("\\"))
+            if (mifSearchDir.Contains("\\"))
             {
-                tempSSPath = tempSSPath.Substring(0, tempSSPath.LastIndexOf("\\"));
-                string[] mifFileNames = Directory.GetFiles(tempSSPath);
+                mifSearchDir = mifSearchDir.Substring(0, mifSearchDir.LastIndexOf("\\"));
+                string[] mifFileNames = Directory.GetFiles(mifSearchDir);
 
                 foreach (string mifFile in mifFileNames)
                 {
@@ -1720,7 +1720,7 @@ namespace Talvavan.BREWMPVsPkg
                     /* Only copy the mif file if it is an inc folder. */
                     if(sourceFileName.ToLower().EndsWith(".mif"))
                     {
-                        if(Path.GetFileName(sourceFileName).ToLower() == tempDir.ToLower()+".mif")
+                        if(Path.GetFileName(sourceFileName).ToLower() == sourceDirName.ToLower()+".mif")
                         {
 
                             /* If the file already exists in target we give the user the option to overwrite. */
