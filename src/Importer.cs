@@ -1854,17 +1854,17 @@ namespace Talvavan.BREWMPVsPkg
 
             foreach (string subDir in subDirs)
             {
-                string LSourceDir = subDir.ToUpper();
-                string LTargetDir = _sTargetDirectory.ToUpper();
+                string upperSubDir = subDir.ToUpper();
+                string upperTargetDir = _sTargetDirectory.ToUpper();
 
-                if (!LSourceDir.EndsWith("\\"))
-                    LSourceDir += "\\";
+                if (!upperSubDir.EndsWith("\\"))
+                    upperSubDir += "\\";
 
-                if (!LTargetDir.EndsWith("\\"))
-                    LTargetDir += "\\";
+                if (!upperTargetDir.EndsWith("\\"))
+                    upperTargetDir += "\\";
 
                 /* Don't do subdirectory copies for the .mak Debug or Release directories */
-                if (LSourceDir != LTargetDir)
+                if (upperSubDir != upperTargetDir)
                 {
                     string sSubDir = subDir;
                     string sLast = "";
