@@ -622,17 +622,14 @@ namespace Talvavan.BREWMPVsPkg
                     /* this is to prevent converting any files in the Backup directory*/
                     if (!sFilePath.ToLower().StartsWith(sTargetDir.ToLower()+"backup"))
                     {
-                        string oldbreweName = Path.GetFileNameWithoutExtension(sFilePath);
                         string convertedName = sFilePath.Replace(Path.GetFileName(sFilePath),"");
 
                         if(sFilePath.ToLower().EndsWith(".brx"))
                         {
-                            oldbreweName += ".car";
                             convertedName += Path.GetFileNameWithoutExtension(sFilePath) + ".car";
                         }
                         else if(sFilePath.ToLower().EndsWith(".mfx"))
                         {
-                            oldbreweName += ".cif";
                             convertedName += Path.GetFileNameWithoutExtension(sFilePath) + ".cif";
                         }
                         File.AppendAllText(sLogFilePath, Resources.ConvertingFile + sFilePath + Environment.NewLine);
