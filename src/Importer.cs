@@ -1162,7 +1162,7 @@ namespace Talvavan.BREWMPVsPkg
                 {
                     if (isPVS) /* PVS Specific */
                     {
-                        fileContent = Resources.defines_PVS.ToString();
+                        fileContent = Resources.defines_PVS;
                         if (sourcePath.Contains("\\pvs\\platform\\"))
                         {
                             string platform_path = sourcePath.Substring(0, sourcePath.LastIndexOf("\\pvs\\platform\\")) + "\\platform";
@@ -1171,7 +1171,7 @@ namespace Talvavan.BREWMPVsPkg
                     }
                     else /* API KIT 2.x Specific */
                     {
-                        fileContent = Resources.defines_TestKit.ToString();
+                        fileContent = Resources.defines_TestKit;
                         if (sourcePath.Contains("\\api\\tests\\"))
                         {
                             string testset_path = sourcePath.Substring(0, sourcePath.LastIndexOf("\\api\\tests\\"));
