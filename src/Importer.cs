@@ -1224,9 +1224,9 @@ namespace Talvavan.BREWMPVsPkg
 
                 if (siteDefinesProcess.ExitCode != 0 || !File.Exists(site_defines_min_path))
                 {
-                    string ex = "Error creating file \"" + site_defines_min_path +"\"."+ Environment.NewLine +
+                    string errMsg = "Error creating file \"" + site_defines_min_path +"\"."+ Environment.NewLine +
                     "If the SDK is installed under a protected directory such as \"Program Files\", you will need to run as administrator.";
-                    throw new Exception(ex);                    
+                    throw new Exception(errMsg);                    
                 }
             }
         }
