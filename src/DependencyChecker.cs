@@ -29,10 +29,10 @@ namespace Talvavan.BREWMPVsPkg
         /// Parses the makefile and returns the list of all the dependencies.
         /// </summary>
         /// <param name="makefile">The makefile</param>
-        /// <param name="originalMakeFileDir">True for the original makefile; included makefiles
+        /// <param name="isOriginalMakefile">True for the original makefile; included makefiles
         /// are processed recursively with false.</param>
         /// <returns>List of dependencies</returns>
-        internal List<string> GetDependencyList(string makefile, bool originalMakeFileDir, Mode returnMode)
+        internal List<string> GetDependencyList(string makefile, bool isOriginalMakefile, Mode returnMode)
         {
             List<string> dependencyList = new List<string>();
             List<string> vpathPaths = new List<string>();
