@@ -134,10 +134,10 @@ namespace Talvavan.BREWMPVsPkg
                     string line = makefileContents[k].Trim();
 
                     // Only get the PATH after the "include " string.
-                    string dotdotdotEqualsString = @"include ";
-                    if (line.StartsWith(dotdotdotEqualsString))
+                    string includeKeyword = @"include ";
+                    if (line.StartsWith(includeKeyword))
                     {
-                        int stringLen = dotdotdotEqualsString.Length;
+                        int stringLen = includeKeyword.Length;
                         line = line.Substring(stringLen).Trim();
                     }
 
