@@ -351,7 +351,6 @@ namespace Talvavan.BREWMPVsPkg
         /// <returns>The expanded value.</returns>
         private string GetMacroExpansion(string makefile, string macro)
         {
-            string filename = Path.GetFileName(makefile);
             string dirpath = Path.GetDirectoryName(makefile);
 
             string targetname = "echo_" + macro;
