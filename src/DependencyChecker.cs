@@ -355,7 +355,7 @@ namespace Talvavan.BREWMPVsPkg
 
             string targetname = "echo_" + macro;
 
-            string expandedSources = "";
+            string expansion = "";
             string filenameLower = Path.GetFileName(makefile).ToLower();
             if (filenameLower != "makefile")
             {
@@ -390,12 +390,12 @@ namespace Talvavan.BREWMPVsPkg
             string expected = macro + " = '";
             if (_makeOutputString.Contains(expected))
             {
-                expandedSources = _makeOutputString.Substring(_makeOutputString.LastIndexOf(expected));
-                expandedSources = expandedSources.Substring(expandedSources.IndexOf("= ") + 2).Split('\n')[0];
-                expandedSources = expandedSources.Trim(new char[] { '\'', '"' });
+                expansion = _makeOutputString.Substring(_makeOutputString.LastIndexOf(expected));
+                expansion = expansion.Substring(expansion.IndexOf("= ") + 2).Split('\n')[0];
+                expansion = expansion.Trim(new char[] { '\'', '"' });
             }
 
-            return expandedSources;
+            return expansion;
         }
        
         private void make_OutputDataReceived(object sender, DataReceivedEventArgs e)
