@@ -318,9 +318,9 @@ namespace Talvavan.BREWMPVsPkg
         {
             if (path.Contains("$("))
             {
-                Regex replace = new Regex(@"\$\((\S*?)\)", RegexOptions.Compiled);
+                Regex macroPattern = new Regex(@"\$\((\S*?)\)", RegexOptions.Compiled);
                 string macro = "";
-                MatchCollection matches = replace.Matches(path);
+                MatchCollection matches = macroPattern.Matches(path);
                 if (matches.Count > 0)
                 {
                     for (int i = 0; i < matches.Count; i++)
