@@ -440,9 +440,9 @@ namespace Talvavan.BREWMPVsPkg
                         if (isFilePaths)
                         {
                             int dot = tmpFile.LastIndexOf('.');
-                            string tmp = dot > tmpFile.LastIndexOf(@"\") ? tmpFile.Substring(0, dot) : tmpFile;
-                            if (!returnList.Contains(tmp))
-                                returnList.Add(tmp);
+                            string withoutExtension = dot > tmpFile.LastIndexOf(@"\") ? tmpFile.Substring(0, dot) : tmpFile;
+                            if (!returnList.Contains(withoutExtension))
+                                returnList.Add(withoutExtension);
                         }
                         else
                         {
