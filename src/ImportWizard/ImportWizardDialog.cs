@@ -38,9 +38,9 @@ namespace Talvavan.BREWMPVsPkg.ImportWizard
             this.InitializeNewSolutionCheckbox();
             LinkLabel.Link link = new LinkLabel.Link();
             link.LinkData = "https://platform-sdk.example/devnet/multiplatform_sdk.jsp";
-            String s = this.linkLabelBrewMPSite.Text;
-            int start = Math.Max(0, s.LastIndexOf(Resources.BrewMPWebsite));
-            int len = s.Length;
+            String linkText = this.linkLabelBrewMPSite.Text;
+            int start = Math.Max(0, linkText.LastIndexOf(Resources.BrewMPWebsite));
+            int len = linkText.Length;
             this.linkLabelBrewMPSite.Links.Add(start,len,link.LinkData);
 
             if (textBoxSrcDir != null)
