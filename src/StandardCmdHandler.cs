@@ -462,40 +462,40 @@ namespace Talvavan.BREWMPVsPkg
             string selectedWord = "";
 
             char[] charsToTrim = { '\t', '\n', '\r' };
-            string text1 = startOfText.TrimStart(charsToTrim);
-            string text2 = endOfText.TrimEnd(charsToTrim);
+            string wordHead = startOfText.TrimStart(charsToTrim);
+            string wordTail = endOfText.TrimEnd(charsToTrim);
 
-            if (text1.Length > 0)
+            if (wordHead.Length > 0)
             {
-                for (int i = text1.Length - 1; i >= 0; i--)
+                for (int i = wordHead.Length - 1; i >= 0; i--)
                 {
-                    if (!char.IsLetterOrDigit(text1[i]) && (text1[i] != '_'))
+                    if (!char.IsLetterOrDigit(wordHead[i]) && (wordHead[i] != '_'))
                     {
-                        if (i == text1.Length - 1)
-                            text1 = "";
+                        if (i == wordHead.Length - 1)
+                            wordHead = "";
                         else
-                            text1 = text1.Substring((i + 1));
+                            wordHead = wordHead.Substring((i + 1));
                         break;
                     }
                 }
             }
-            if (text2.Length > 0)
+            if (wordTail.Length > 0)
             {
-                for (int i = 0; i < text2.Length; i++)
+                for (int i = 0; i < wordTail.Length; i++)
                 {
-                    if (!Char.IsLetterOrDigit(text2[i]) && (text2[i] != '_'))
+                    if (!Char.IsLetterOrDigit(wordTail[i]) && (wordTail[i] != '_'))
                     {
                         if (i == 0)
-                            text2 = "";
+                            wordTail = "";
                         else
-                            text2 = text2.Substring(0, (i));
+                            wordTail = wordTail.Substring(0, (i));
 
-                        text2 = text2.Replace(" ", "");
+                        wordTail = wordTail.Replace(" ", "");
                         break;
                     }
                 }
             }
-            selectedWord = text1 + text2;
+            selectedWord = wordHead + wordTail;
             return selectedWord;
         }
 
