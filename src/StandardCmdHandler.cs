@@ -254,7 +254,7 @@ namespace Talvavan.BREWMPVsPkg
             TextSelection selectionObject = DTE.ActiveDocument == null ? null : DTE.ActiveDocument.Selection as TextSelection;
             if (selectionObject != null)    // a text document (a designer's selection is no text)
             {
-                EditPoint selectedPoint1 = selectionObject.ActivePoint.CreateEditPoint(); 
+                EditPoint caretPoint = selectionObject.ActivePoint.CreateEditPoint(); 
                 string curSelWord = "";
                 if (selectionObject.Text.Length > 0)
                 {
@@ -263,10 +263,10 @@ namespace Talvavan.BREWMPVsPkg
                 }
                 else
                 {
-                    EditPoint selectedPoint2 = selectedPoint1.CreateEditPoint();
-                    selectedPoint2.MoveToLineAndOffset(selectedPoint1.Line, 1);
-                    string startOfText = selectedPoint2.GetText(selectedPoint1.LineCharOffset - 1);
-                    string endOfText = selectedPoint1.GetText(selectedPoint1.LineLength - selectedPoint1.LineCharOffset + 1);
+                    EditPoint lineStartPoint = caretPoint.CreateEditPoint();
+                    lineStartPoint.MoveToLineAndOffset(caretPoint.Line, 1);
+                    string startOfText = lineStartPoint.GetText(caretPoint.LineCharOffset - 1);
+                    string endOfText = caretPoint.GetText(caretPoint.LineLength - caretPoint.LineCharOffset + 1);
                     selectedWord = new string[] { startOfText, endOfText };
                 }
             }     
