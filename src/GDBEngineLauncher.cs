@@ -124,8 +124,8 @@ namespace Talvavan.BREWMPVsPkg
 
             // get the symbol paths from VS debugger
             string symbolBasePath;
-            string symbolSearchPaths2;
-            if (dbg.GetSymbolPath(out symbolBasePath, out symbolSearchPaths2) == VSConstants.S_OK)
+            string symbolCachePath;
+            if (dbg.GetSymbolPath(out symbolBasePath, out symbolCachePath) == VSConstants.S_OK)
             {
                 // append the symbol search paths to the options
                 StringBuilder options2 = new StringBuilder(options);
