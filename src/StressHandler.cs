@@ -48,14 +48,14 @@ namespace Talvavan.BREWMPVsPkg
 
 
             //This is either a sim or a usb device
-            string targetNumber, policyPath, utilityMpFilePath;
+            string targetNumber, utilityMpFilePath;
             if(_targetHandler.IsSimulationTarget())
             {
 
                 targetNumber = "sim " + _processID;
-                policyPath = _targetHandler.ConfigReader.GetValue("utilities") + 
+                utilityMpFilePath = _targetHandler.ConfigReader.GetValue("utilities") + 
                     "\\" + _utilityName + "\\" + _utilityName + "_Win32_" + "Release.brewmp";
-                retVal = _targetHandler.InstallModule(targetNumber, policyPath, InstallationLocation.UserMods, out outputText);
+                retVal = _targetHandler.InstallModule(targetNumber, utilityMpFilePath, InstallationLocation.UserMods, out outputText);
             }
             else if (_targetHandler.IsPhysicalTarget())
             {
