@@ -445,7 +445,7 @@ DataReceivedEventHandler(utilityConsole_ErrorDataReceived);
         private string _appletIDToTest = "";
         private bool _autoStartApp = false;
         private int _timeOut = 0;
-        private const uint _appletID = 0x10757AB;
+        private const uint MonkeyTestID = 0x10757AB;
 
         public MonkeyTestHandler(
                                 TargetCmdHandler targetCmdHandler,
@@ -461,7 +461,7 @@ DataReceivedEventHandler(utilityConsole_ErrorDataReceived);
                 processID,
                 "monkeytest",
                 "Monkey Test",
-                _appletID)
+                MonkeyTestID)
         {
 
             _randomMode = randomMode;
