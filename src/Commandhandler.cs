@@ -642,10 +642,10 @@ namespace Talvavan.BREWMPVsPkg
         public VCProject GetStartupProject()
         {
             VCProject vcproj = null;
-            object tmpStr = _DTE.Solution.SolutionBuild.StartupProjects;
-            if (tmpStr != null)
+            object startupProjects = _DTE.Solution.SolutionBuild.StartupProjects;
+            if (startupProjects != null)
             {
-                Array strs = (Array)tmpStr;
+                Array strs = (Array)startupProjects;
 
                 if (strs.Length >= 1)
                 {
