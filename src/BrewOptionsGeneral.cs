@@ -7,7 +7,7 @@ using Microsoft.VisualStudio.Shell;
 
 namespace Talvavan.BREWMPVsPkg
 {
-    [Guid("3BCDA43E-6B07-4daa-8D70-E8C002D05475")]
+    [Guid(GuidList.guidBREWMPVsPkgBREWOptionsGuidString)]
     public class BrewOptionsGeneral : DialogPage
     {
         #region Fields
