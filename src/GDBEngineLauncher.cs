@@ -150,7 +150,7 @@ namespace Talvavan.BREWMPVsPkg
             info.cbSize = (uint)Marshal.SizeOf(info);
 
             // The following 3 field values are defined in msdbg.idl in the MSDN Debugger SDK
-            info.dlo = 1;                           // DLO_CreateProcess 
+            info.dlo = (uint)DEBUG_LAUNCH_OPERATION.DLO_CreateProcess;
             info.LaunchFlags = 0;
             info.guidLaunchDebugEngine = new Guid("{B51B7788-89BB-4c92-A19A-83B47A1C80D0}");
 
