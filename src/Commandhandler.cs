@@ -349,7 +349,7 @@ namespace Talvavan.BREWMPVsPkg
 
         public ArrayList GetDependencies(Project project, ArrayList dependencyList)
         {
-            BuildDependencies dependencies = _DTE.Solution.SolutionBuild.BuildDependencies as BuildDependencies;
+            BuildDependencies dependencies = _DTE.Solution.SolutionBuild.BuildDependencies;
             foreach (BuildDependency bd in dependencies)
             {
                 if (bd.Project == project)
@@ -505,7 +505,7 @@ namespace Talvavan.BREWMPVsPkg
 
         public EnvDTE.Project GetCurrentProject()
         {
-            EnvDTE.Project proj = (EnvDTE.Project)null;
+            EnvDTE.Project proj = null;
             if (this._DTE.Solution == null)
             {
                 return proj;
@@ -665,7 +665,7 @@ namespace Talvavan.BREWMPVsPkg
             else
             {
                 MessageBox.Show(BrewProjectCommon.GetVSWindow(DTE), Resources.ChooseStartupProject + Environment.NewLine + Resources.HowToSetStartupProject, Resources.E_NoStartupProject);
-                return (VCProject)null;
+                return null;
             }
 
             return vcproj;
