@@ -14,7 +14,7 @@ namespace Talvavan.BREWMPVsPkg
         StringComparison _stringComparison = StringComparison.InvariantCulture;
         System.Globalization.CultureInfo _cultureInfo = System.Globalization.CultureInfo.InvariantCulture;
 
-        public StandardCmdHandler(global::EnvDTE.DTE dte, IVsOutputWindowPane windowpane, ConfigurationReader configReader)
+        public StandardCmdHandler(DTE dte, IVsOutputWindowPane windowpane, ConfigurationReader configReader)
             : base(dte, windowpane, configReader)
         {
         }
