@@ -187,9 +187,8 @@ namespace Talvavan.BREWMPVsPkg
         {
             Properties p = _DTE.get_Properties(Resources.Environment, Resources.ProjectsAndSolution);
             Property prop = p.Item(Resources.OnlySaveStartupProjectsAndDependencies);
-            object testbool = prop.Value;
 
-            return bool.Parse(testbool.ToString());
+            return bool.Parse(prop.Value.ToString());
         }
 
         public void SetBuildOnlyStartupDependenciesOnRun(bool onlyStartup)
@@ -354,8 +353,7 @@ namespace Talvavan.BREWMPVsPkg
             {
                 if (bd.Project == project)
                 {
-                    object   requiredProjectsTmp = bd.RequiredProjects;
-                    Array requiredProjects = (Array)requiredProjectsTmp;
+                    Array requiredProjects = (Array)bd.RequiredProjects;
                     foreach (object requiredProject in requiredProjects)
                     {
                         if (dependencyList.Contains(requiredProject) == false)
@@ -655,8 +653,7 @@ namespace Talvavan.BREWMPVsPkg
                     {
                         if (p.UniqueName == startupProjPath)
                         {
-                            VCProject temp = (VCProject)p.Object;
-                            vcproj = temp;
+                            vcproj = (VCProject)p.Object;
                             break;
                         }
                     }

@@ -245,8 +245,7 @@ DataReceivedEventHandler(utilityConsole_ErrorDataReceived);
             }
             catch (Exception ex)
             {
-                string exMessage = ex.Message;
-                outputText = exMessage;
+                outputText = ex.Message;
                 retVal = Result.Failure;
             }
            
