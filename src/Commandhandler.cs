@@ -173,10 +173,8 @@ namespace Talvavan.BREWMPVsPkg
                         }
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String listofprojects = e.Message;
-                    listofprojects += " ";
                 }
             }
 
@@ -332,9 +330,8 @@ namespace Talvavan.BREWMPVsPkg
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String x = e.Message;
             }
 
             return path;

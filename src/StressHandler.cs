@@ -306,9 +306,8 @@ DataReceivedEventHandler(utilityConsole_ErrorDataReceived);
                     }
 
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string excMsg = ex.Message;
                     if (_retryAttempts > 0 && _retry)
                     {
                     
@@ -338,9 +337,8 @@ DataReceivedEventHandler(utilityConsole_ErrorDataReceived);
                     _utilityConsole.ErrorDataReceived -= new DataReceivedEventHandler(utilityConsole_ErrorDataReceived);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string exMsg = ex.Message;
             }
 
 
