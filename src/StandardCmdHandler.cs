@@ -474,7 +474,7 @@ namespace Talvavan.BREWMPVsPkg
                         if (i == wordHead.Length - 1)
                             wordHead = "";
                         else
-                            wordHead = wordHead.Substring((i + 1));
+                            wordHead = wordHead.Substring(i + 1);
                         break;
                     }
                 }
@@ -488,7 +488,7 @@ namespace Talvavan.BREWMPVsPkg
                         if (i == 0)
                             wordTail = "";
                         else
-                            wordTail = wordTail.Substring(0, (i));
+                            wordTail = wordTail.Substring(0, i);
 
                         wordTail = wordTail.Replace(" ", "");
                         break;
