@@ -159,7 +159,7 @@ namespace Talvavan.BREWMPVsPkg
                                 while (dependenciesEnumerator.MoveNext())
                                 {
                                     Project projDependency = (Project) dependenciesEnumerator.Current;
-                                    if (DependencyProceeds(bd.Project, projDependency, projects) == false)
+                                    if (DependencyPrecedes(bd.Project, projDependency, projects) == false)
                                     {
                                         //  We will only need to reorder projects if the dependency is out of order (behind the project). 
                                         //      1.  Remove Project
@@ -455,7 +455,7 @@ namespace Talvavan.BREWMPVsPkg
             return null;
         }
 
-        private bool DependencyProceeds(Project proj, Project dependency, ArrayList projects)
+        private bool DependencyPrecedes(Project proj, Project dependency, ArrayList projects)
         {
             bool val = false;
             try
