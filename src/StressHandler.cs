@@ -70,18 +70,18 @@ namespace Talvavan.BREWMPVsPkg
         internal void CreateUtilityConsoleProcess()
         {
             string utilityConsolePath = Resources.EmptyPath;
-            string stringArgument = "";
+            string targetArgument = "";
                     
             if(_targetHandler.IsSimulationTarget()) 
             {
-                stringArgument = "Brew MP Simulator (Process " + _processID + ")";
+                targetArgument = "Brew MP Simulator (Process " + _processID + ")";
             }
             else if(_targetHandler.IsPhysicalTarget())
             {
                 if (_targetName.StartsWith("usb "))
                 {
                     string deviceNumber = _targetName.Substring(_targetName.LastIndexOf(" ") + 1);
-                    stringArgument = "Brew MP USB Device: " + deviceNumber;
+                    targetArgument = "Brew MP USB Device: " + deviceNumber;
                 }
             }
 
@@ -92,7 +92,7 @@ namespace Talvavan.BREWMPVsPkg
             _utilityConsole = new Process();
 
             _utilityConsole.StartInfo.FileName = utilityConsolePath;
-            _utilityConsole.StartInfo.Arguments = "\"" + stringArgument + "\" " + _appletID.ToString();
+            _utilityConsole.StartInfo.Arguments = "\"" + targetArgument + "\" " + _appletID.ToString();
             _utilityConsole.StartInfo.CreateNoWindow = true;
             _utilityConsole.StartInfo.RedirectStandardOutput = true;
             _utilityConsole.StartInfo.RedirectStandardError = true;
